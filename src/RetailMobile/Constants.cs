@@ -1,0 +1,5 @@
+namespace RetailMobile {
+    class Constants {
+        public const string DateFormat = @"yyyy-MM-dd\THH\:mm\:sszzz";
+    }
+}

@@ -1,0 +1,9 @@
+using RetailMobile;
+
+namespace RetailMobileLib.Services
+{
+    public class LogoutRequest : TransactionRequest<LogoutResponse>
+    {
+
+    }
+}

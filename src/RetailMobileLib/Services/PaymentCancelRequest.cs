@@ -1,0 +1,11 @@
+using RetailMobileLib.Localization;
+
+namespace RetailMobileLib.Services {
+	public class PaymentCancelRequest : TransactionRequest<PaymentCancelResponse> {
+		private Payment payment;
+		public Payment Payment {
+			get { return this.payment; }
+			set { this.payment = value; }
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using RetailMobileLib.Localization;
+
+namespace RetailMobileLib.Services {
+	public class PaymentGetNextEftInvcNoRequest : TransactionRequest<PaymentGetNextEftInvcNoResponse> {
+		public PaymentGetNextEftInvcNoRequest() {
+		}
+	}
+}

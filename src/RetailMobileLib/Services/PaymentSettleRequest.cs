@@ -1,0 +1,13 @@
+using RetailMobileLib.Localization;
+
+namespace RetailMobileLib.Services {
+	public class PaymentSettleRequest : TransactionRequest<PaymentSettleResponse> {
+		private Payment payment;
+		public Payment Payment {
+			get { return this.payment; }
+			set { this.payment = value; }
+		}
+
+
+	}
+}
