@@ -13,7 +13,6 @@ using log4net.Appender;
 using log4net.Config;
 
 using RetailMobile;
-using RetailMobile.Data;
 
 using RetailMobileLib.Localization;
 using RetailMobileLib.Mobile;
@@ -42,7 +41,7 @@ namespace RetailMobile
 
             // Start logging
             try {
-                string exeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string exeDir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                 FileInfo finfo = new FileInfo(Path.Combine(exeDir, "log4net.config"));
                 XmlConfigurator.Configure(finfo);
                 log.Info("Starting RetailMobileInv...");

@@ -6,7 +6,6 @@ using OpenNETCF.WindowsCE;
 using RetailMobileLib;
 using OpenNETCF.Windows.Forms;
 using RetailMobileLib.Util;
-using RetailMobile.Util;
 
 namespace RetailMobile
 {

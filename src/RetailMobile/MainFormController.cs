@@ -8,17 +8,11 @@
 using System;
 using System.Collections.Generic;
 using RetailMobileLib.Services;
-using RetailMobileLib.Servers;
 using System.Windows.Forms;
 using RetailMobileLib;
 using RetailMobileLib.Util;
-using RetailMobileLib.DBTableClasses;
 using OpenNETCF.Net;
-using OpenNETCF.Net.Mail;
-using OpenNETCF.Diagnostics;
 using RetailMobileLib.Localization;
-using GlobalLib;
-using RetailMobile.Database;
 using Newtonsoft.Json.Linq;
 
 namespace RetailMobile
@@ -253,7 +247,7 @@ namespace RetailMobile
         public void Run()
         {
             // Blocks until mainForm is closed, which is how Close and the Exit button end the app.
-            OpenNETCF.Windows.Forms.Application2.Run(mainForm);
+            OpenNETCF.Windows.Forms.Application2.Run((Form)mainForm);
         }
 
         // NOTE: This does NOT handle expiration, etc.

@@ -88,7 +88,7 @@ namespace RetailMobileLib.Localization {
         /// Replaces the Text of every reachable object with the resource string keyed by its
         /// qualified name plus ".Text", where such a string exists.
         /// </summary>
-        public void ApplyFormResources(Form f) {
+        public void ApplyFormResources(object f) {
             new ApplyVisitor().Visit(f, 0);
         }
 
@@ -341,7 +341,7 @@ namespace RetailMobileLib.Localization {
                 string text = (string)propInfo.GetValue(c, null);
                 // Empty texts and texts that start with "-" are not written to the resource file.
                 if (text != null && text.Length > 0 && text[0] != '-') {
-                    rf.Add(name + ".Text", text);
+                    rf[name + ".Text"] = text;
                 }
             }
         }

@@ -59,7 +59,7 @@ namespace RetailMobileLib.Localization
             // Clearing first means entries from a previous culture do not linger when a file is
             // re-read.
             relResourcePath.Clear();
-            var sPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            var sPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             string defaultPath = Path.Combine(sPath, relResourcePath.FilePath);
             string resFile1 = defaultPath + "." + cultureInfo.Name;
             // For FilePath Messages.txt and culture de-AT, this reads Messages.txt, then

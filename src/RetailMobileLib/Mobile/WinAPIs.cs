@@ -40,7 +40,7 @@ namespace RetailMobileLib.Mobile {
 
 		#endregion Enumerations
 
-		[DllImport("coredll.dll")]
+		[DllImport("coredll.dll", CharSet = CharSet.Unicode)]
 		internal extern static int SystemParametersInfo(int  uiAction, int uiParam, string pvParam, int fWinIni);
 
         [DllImport("coredll.dll", SetLastError=true)]

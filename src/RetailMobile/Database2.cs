@@ -1,0 +1,53 @@
+/*
+ * The program's local session store: the SQLite files under the storage folder's Database folder.
+ * Open opens them (creating what is missing), Close releases them, and Init empties the store so
+ * that the next Open starts afresh.
+ */
+using System.IO;
+using RetailMobileLib.Data;
+
+namespace RetailMobile
+{
+    public class Database2
+    {
+        public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobile.Database2");
+
+        public const string SessionDbName = "session";
+
+        private static Database2 instance;
+
+        private readonly SessionInfoDb sessionInfoDb = new SessionInfoDb();
+
+        public static Database2 Instance()
+        {
+            if (instance == null)
+                instance = new Database2();
+            return instance;
+        }
+
+        public static string DatabaseDir
+        {
+            get { return Path.Combine(GlobalConfig.BaseDirectoryName, "Database"); }
+        }
+
+        public SessionInfoDb SessionInfoDb
+        {
+            get { return sessionInfoDb; }
+        }
+
+        public void Init()
+        {
+            sessionInfoDb.Clear(DatabaseDir, SessionDbName);
+        }
+
+        public void Open()
+        {
+            sessionInfoDb.Init(DatabaseDir, SessionDbName);
+        }
+
+        public void Close()
+        {
+            sessionInfoDb.Close();
+        }
+    }
+}

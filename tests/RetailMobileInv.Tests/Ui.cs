@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using RetailMobile;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RetailMobileInv.Tests
+{
+    /// <summary>
+    /// Drives the program's forms from a test: the program runs on its own UI thread, and the test
+    /// finds its open forms, clicks menu items and answers message boxes as a user would.
+    /// </summary>
+    internal static class Ui
+    {
+        public const int Timeout = 20000;
+
+        /// <summary>
+        /// A fresh storage folder for the program, with the device's root folder in place.
+        /// </summary>
+        public static string NewStorage()
+        {
+            Directory.CreateDirectory("\\Application");
+            string dir = Path.Combine(Path.GetTempPath(), "rmi-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            GlobalConfig.BaseDirectoryName = dir;
+            GlobalConfig.Instance = null;
+            return dir;
+        }
+
+        public static Thread Run(ThreadStart main)
+        {
+            Thread t = new Thread(main);
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            return t;
+        }
+
+        public static Form[] OpenForms()
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    return Application.OpenForms.Cast<Form>().ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                    if (i > 100) throw;
+                    Thread.Sleep(10);
+                }
+            }
+        }
+
+        public static T WaitFor<T>(Func<T, bool> match = null) where T : Form
+        {
+            return (T)WaitFor(f => f is T && (match == null || match((T)f)), typeof(T).Name);
+        }
+
+        public static Form WaitFor(Func<Form, bool> match, string what)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(Timeout);
+            while (DateTime.Now < end)
+            {
+                Form form = OpenForms().LastOrDefault(f => match(f) && Get(f, () => f.Visible));
+                if (form != null)
+                    return form;
+                Thread.Sleep(50);
+            }
+            throw new TimeoutException("No open form: " + what + "; open: " + string.Join(", ", OpenForms().Select(f => f.GetType().Name)));
+        }
+
+        /// <summary>
+        /// Closes every form a test left open, so the next test starts without them.
+        /// </summary>
+        public static void CloseAll()
+        {
+            foreach (Form form in OpenForms().Reverse())
+            {
+                try
+                {
+                    form.Invoke(new MethodInvoker(form.Close));
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        public static void WaitClosed(Form form)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(Timeout);
+            while (OpenForms().Contains(form))
+            {
+                if (DateTime.Now > end)
+                    throw new TimeoutException(form.GetType().Name + " is still open");
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
+        /// Waits for a message box, answers it and returns its text.
+        /// </summary>
+        public static string Answer(DialogResult answer)
+        {
+            Form box = WaitFor(f => f.GetType().Name == "MessageBoxForm", "message box");
+            string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            Do(box, () => box.DialogResult = answer);
+            WaitClosed(box);
+            return text;
+        }
+
+        public static void Do(Control c, Action action)
+        {
+            c.Invoke(action);
+        }
+
+        public static T Get<T>(Control c, Func<T> func)
+        {
+            return (T)c.Invoke(func);
+        }
+
+        /// <summary>
+        /// Clicks the menu item at the path of texts, such as "Menu", "About"; a dialog it opens
+        /// does not block the test.
+        /// </summary>
+        public static void Click(Form form, params string[] path)
+        {
+            MenuItem item = Get(form, () =>
+            {
+                Menu menu = form.Menu;
+                MenuItem found = null;
+                foreach (string text in path)
+                {
+                    found = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text);
+                    menu = found;
+                }
+                return found;
+            });
+            form.BeginInvoke(new MethodInvoker(item.PerformClick));
+        }
+
+        public static void ClickButton(Form form, string buttonName)
+        {
+            Button button = Find<Button>(form, buttonName);
+            form.BeginInvoke(new MethodInvoker(button.PerformClick));
+        }
+
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return Get(form, () => (T)form.Controls.Find(name, true).First());
+        }
+
+        public static string Text(Form form, string name)
+        {
+            Control c = Find<Control>(form, name);
+            return Get(form, () => c.Text);
+        }
+    }
+}
