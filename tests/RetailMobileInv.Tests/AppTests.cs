@@ -31,6 +31,7 @@ namespace RetailMobileInv.Tests
         {
             ui = Ui.Run(() => App.Main(new string[0]));
             LicenseForm license = Ui.WaitFor<LicenseForm>();
+            Ui.WaitUntil(() => Ui.Text(license, "DeviceIdTextBox") != "", "licence form filled");
             Assert.Equal(WinAPIs.GetDeviceId(), Ui.Text(license, "DeviceIdTextBox"));
             Ui.Click(license, "Cancel");
             return Ui.WaitFor<MainFormScalable>();
@@ -117,6 +118,7 @@ namespace RetailMobileInv.Tests
 
             Ui.Click(main, "Menu", "About");
             AboutForm about = Ui.WaitFor<AboutForm>();
+            Ui.WaitUntil(() => Ui.Text(about, "-DeviceIdValueLabel") != "", "About filled");
             Assert.Equal("RetailMobile Inventory", Ui.Text(about, "NameLabel"));
             Assert.Equal(typeof(App).Assembly.GetName().Version.ToString(), Ui.Text(about, "-VersionValueLabel"));
             Assert.Equal(WinAPIs.GetDeviceId(), Ui.Text(about, "-DeviceIdValueLabel"));

@@ -77,6 +77,20 @@ namespace RetailMobileInv.Tests
         }
 
         /// <summary>
+        /// Waits until the condition holds, such as a field filled by a form's Load.
+        /// </summary>
+        public static void WaitUntil(Func<bool> condition, string what)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(Timeout);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    throw new TimeoutException("Not reached: " + what);
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
         /// Closes every form a test left open, so the next test starts without them.
         /// </summary>
         public static void CloseAll()
@@ -102,6 +116,8 @@ namespace RetailMobileInv.Tests
                     throw new TimeoutException(form.GetType().Name + " is still open");
                 Thread.Sleep(50);
             }
+            // Lets a dialog's modal loop end before the test goes on.
+            Thread.Sleep(500);
         }
 
         /// <summary>
