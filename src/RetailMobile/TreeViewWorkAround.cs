@@ -51,7 +51,7 @@ namespace RetailMobile
             Point pt = Win32.LParamToPoint(lParam);
             if (ClientRectangle.Contains(pt.X, pt.Y))
             {
-                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
+                base.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0));
             }
 
             handled = true;
