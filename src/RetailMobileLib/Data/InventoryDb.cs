@@ -406,7 +406,7 @@ namespace RetailMobileLib.Data
                + ", @ALLOW_SUB"
                + ", @PRINT_ITEM"
                + ", @PRINT_PRICE"
-               + ")");
+               + ")", connection);
             insertComponentItemCmd.Parameters.Add(new SQLiteParameter("@PKG_ITEM_SID", DbType.String));
             insertComponentItemCmd.Parameters.Add(new SQLiteParameter("@CMPNT_ITEM_SID", DbType.String));
             insertComponentItemCmd.Parameters.Add(new SQLiteParameter("@CMPNT_NAME", DbType.String));
@@ -427,7 +427,7 @@ namespace RetailMobileLib.Data
                + "DESCRIPTION"
                + ") values ("
                + "@DESCRIPTION"
-               + ")");
+               + ")", connection);
             upsertDescriptionCmd.Parameters.Add(new SQLiteParameter("@DESCRIPTION", DbType.String));
             SqLiteCommands.Add(upsertDescriptionCmd);
         }
