@@ -19,7 +19,7 @@ namespace RetailMobileLib.Services
     public class Contact : DynamicObject { }
 
     [Serializable]
-    public class ChoiceList : DynamicObject { }
+    public class ChoiceList { }
 
     public class DeviceConnectResponse : TransactionResponse { }
 }
