@@ -347,7 +347,7 @@ namespace RetailMobileLib.Mobile {
             // (tx11 is about 13 and it's annoying not to padd there)
             // 4.x will work most of the time
             if (id.Length < 16 || (id.Length % 4) != 0) {
-                for (Int32 count = id.Length; count < 16 + (id.Length %4); count++) {
+                for (Int32 count = id.Length; count < 16 || count % 4 != 0; count++) {
                     if (count % 4 == 0) sb.Append(s);
                     sb.Append("0");
                 }

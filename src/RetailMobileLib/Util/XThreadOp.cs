@@ -56,7 +56,7 @@ namespace RetailMobileLib.Util
 
         // one argument
         public delegate void Func1<TArg>(TArg arg);
-        public static IAsyncResult BeginInvoke<TArg>(Control resource, Func del, TArg arg)
+        public static IAsyncResult BeginInvoke<TArg>(Control resource, Func1<TArg> del, TArg arg)
         {
             if (resource == null) throw new ArgumentNullException("resource");
             if (del == null) throw new ArgumentNullException("del");
@@ -73,7 +73,7 @@ namespace RetailMobileLib.Util
         }
 
         public delegate TResult Func1<TResult, TArg>(TArg arg);
-        public static IAsyncResult BeginInvoke<TResult, TArg>(Control resource, Func1<TResult> del, TArg arg)
+        public static IAsyncResult BeginInvoke<TResult, TArg>(Control resource, Func1<TResult, TArg> del, TArg arg)
         {
             if (resource == null) throw new ArgumentNullException("resource");
             if (del == null) throw new ArgumentNullException("del");
