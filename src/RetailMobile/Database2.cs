@@ -13,10 +13,12 @@ namespace RetailMobile
         public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobile.Database2");
 
         public const string SessionDbName = "session";
+        public const string ScanItemDbName = "scanitem";
 
         private static Database2 instance;
 
         private readonly SessionInfoDb sessionInfoDb = new SessionInfoDb();
+        private readonly ScanItemDb scanItemDb = new ScanItemDb();
 
         public static Database2 Instance()
         {
@@ -35,19 +37,30 @@ namespace RetailMobile
             get { return sessionInfoDb; }
         }
 
+        /// <summary>
+        /// The counted lines of the sessions.
+        /// </summary>
+        public ScanItemDb ScanItemDb
+        {
+            get { return scanItemDb; }
+        }
+
         public void Init()
         {
             sessionInfoDb.Clear(DatabaseDir, SessionDbName);
+            scanItemDb.Clear(DatabaseDir, ScanItemDbName);
         }
 
         public void Open()
         {
             sessionInfoDb.Init(DatabaseDir, SessionDbName);
+            scanItemDb.Init(DatabaseDir, ScanItemDbName);
         }
 
         public void Close()
         {
             sessionInfoDb.Close();
+            scanItemDb.Close();
         }
     }
 }

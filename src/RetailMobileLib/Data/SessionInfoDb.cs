@@ -182,8 +182,9 @@ namespace RetailMobileLib.Data
             // setup commands
             deleteSessionInfoCmd = new SQLiteCommand
                         (
-                        "delete from SESSION_INFO2 where ID = @ID", connection);
+                        "delete from SESSION_INFO2 where ID = @ID and TYPE = @TYPE", connection);
             deleteSessionInfoCmd.Parameters.Add(new SQLiteParameter("@ID", System.Data.DbType.Int32));
+            deleteSessionInfoCmd.Parameters.Add(new SQLiteParameter("@TYPE", System.Data.DbType.Int32));
             SqLiteCommands.Add(deleteSessionInfoCmd);
         }
 
@@ -239,10 +240,11 @@ namespace RetailMobileLib.Data
         /// Delete one.
         /// </summary>
         /// <param name="id"></param>
-        public void DeleteSessionInfo(int id)
+        public void DeleteSessionInfo(int id, SessionType type)
         {
             // Runs inside the base's current transaction, like the upsert.
             deleteSessionInfoCmd.Parameters["@ID"].Value = id;
+            deleteSessionInfoCmd.Parameters["@TYPE"].Value = (int)type;
             deleteSessionInfoCmd.Transaction = transaction;
             deleteSessionInfoCmd.ExecuteNonQuery();
         }
