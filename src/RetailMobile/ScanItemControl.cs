@@ -242,6 +242,7 @@ namespace RetailMobile
             Controls.Add(AttribLabel);
             Controls.Add(QtyTextBox);
             Controls.Add(DescLabel);
+            ContextMenu = contextMenu1;
             Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             Name = "ScanItemControl";
             Size = new System.Drawing.Size(220, 40);
