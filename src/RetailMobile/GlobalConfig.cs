@@ -436,6 +436,7 @@ namespace RetailMobile {
         }
 
         public bool IsScanKey(int keyValue) {
+            keyValue &= (int)Keys.KeyCode; // Mono's KeyValue carries the modifier keys too
             return (useScanKeys && (scanKeys.Contains(keyValue)
                 || Char.IsControl((char)keyValue))
                 && keyValue != 0 //numpad rotate
