@@ -741,7 +741,7 @@ namespace RetailMobile
 			System.Array.Sort(directories);
 			int selIdx = -1;
 			for(int i = 0, idx = 0; i < directories.Length; i++) {
-				string dir = directories[i];
+				string dir = "\\" + System.IO.Path.GetFileName(directories[i]);
 				System.IO.DirectoryInfo dirInfo = new System.IO.DirectoryInfo(dir);
 				System.IO.FileAttributes attr = dirInfo.Attributes;
 				if((attr & System.IO.FileAttributes.Directory) == System.IO.FileAttributes.Directory) {

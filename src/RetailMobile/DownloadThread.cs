@@ -1,12 +1,34 @@
 /*
- * Downloads the device configuration and the inventory from the store server.
+ * Syncs the device with the store server on its own thread. Start(progress) asks for a sync shown
+ * in that progress window; while GlobalConfig.RefreshFrequency (minutes) is above zero the thread
+ * also syncs on its own that often, without a window. A sync downloads the device config
+ * (App.DownloadGlobalConfig), then the inventory update into the database folder as
+ * inventory-<timestamp>.db3.zip, and reloads the inventory, which applies it. A sync that fails
+ * ends with message 0701. While disabled (Options moving the data) the steps wait, and Disable
+ * waits for a running step to end. The thread ends when it has nothing more to do.
  */
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+
 namespace RetailMobile
 {
     public class DownloadThread
     {
+        public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobile.DownloadThread");
+
+        private static readonly string[] StepTexts = { "Downloading configuration...", "Downloading inventory...", "Loading inventory..." };
+
         private static DownloadThread instance;
         private volatile bool enabled;
+        // stepLock is held by a running step and guards enabled; lockObj guards what follows.
+        private readonly object stepLock = new object();
+        private readonly object lockObj = new object();
+        private Thread thread;
+        private bool syncAsked;
+        private ProgressWindow progress;
+        private DateTime lastSync;
 
         public static DownloadThread Instance
         {
@@ -18,12 +40,24 @@ namespace RetailMobile
             }
         }
 
+        #region Properties
         public bool Enabled
         {
             get { return enabled; }
-            set { enabled = value; }
+            set
+            {
+                lock (stepLock)
+                {
+                    enabled = value;
+                    Monitor.PulseAll(stepLock);
+                }
+                // A changed refresh frequency takes effect from here.
+                Wake();
+            }
         }
+        #endregion
 
+        #region Methods
         public void Enable()
         {
             Enabled = true;
@@ -34,9 +68,125 @@ namespace RetailMobile
             Enabled = false;
         }
 
+        /// <summary>
+        /// Syncs on the thread, showing the steps in the progress window, which is ended at the end.
+        /// </summary>
         public void Start(ProgressWindow progress)
         {
-            progress.End();
+            lock (lockObj)
+            {
+                this.progress = progress;
+                syncAsked = true;
+            }
+            Wake();
         }
+
+        private void Wake()
+        {
+            lock (lockObj)
+            {
+                if (thread == null && (syncAsked || GlobalConfig.Instance.RefreshFrequency > 0))
+                {
+                    lastSync = DateTime.Now;
+                    thread = new Thread(Run);
+                    thread.Name = "DownloadThread";
+                    thread.IsBackground = true;
+                    thread.Start();
+                }
+                Monitor.PulseAll(lockObj);
+            }
+        }
+
+        private void Run()
+        {
+            while (true)
+            {
+                ProgressWindow window;
+                lock (lockObj)
+                {
+                    while (!syncAsked)
+                    {
+                        double minutes = GlobalConfig.Instance.RefreshFrequency;
+                        if (minutes <= 0)
+                        {
+                            thread = null;
+                            return;
+                        }
+                        double wait = (lastSync.AddMinutes(minutes) - DateTime.Now).TotalMilliseconds;
+                        if (wait <= 0)
+                            break;
+                        Monitor.Wait(lockObj, (int)Math.Min(wait, int.MaxValue));
+                    }
+                    window = progress;
+                    progress = null;
+                    syncAsked = false;
+                }
+                try
+                {
+                    Sync(window);
+                }
+                catch (Exception ex)
+                {
+                    log.Error("Sync failed.", ex);
+                }
+                lastSync = DateTime.Now;
+            }
+        }
+
+        private void Sync(ProgressWindow window)
+        {
+            ThreadStart[] steps = { App.DownloadGlobalConfig, DownloadInventory, Inventory.Instance.ReloadInventory };
+            string error = null;
+            if (window != null)
+                window.Begin(0, steps.Length);
+            for (int i = 0; i < steps.Length && error == null; i++)
+            {
+                if (window != null)
+                    window.SetText(StepTexts[i]);
+                lock (stepLock)
+                {
+                    while (!enabled)
+                        Monitor.Wait(stepLock);
+                    // Cancel in the window stops the sync before its next step.
+                    if (window != null && window.IsAborting)
+                        break;
+                    try
+                    {
+                        steps[i]();
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(StepTexts[i] + " failed.", ex);
+                        error = ex.Message;
+                    }
+                }
+                if (window != null)
+                    window.StepTo(i + 1);
+            }
+            if (window != null)
+            {
+                if (error != null)
+                    Messages.OKExclamation("0701", error);
+                window.End();
+            }
+        }
+
+        /// <summary>
+        /// Downloads the inventory update beside the inventory database, where the next Init of the
+        /// inventory applies it.
+        /// </summary>
+        private void DownloadInventory()
+        {
+            string uri = GlobalConfig.Instance.RetailMobileWebServiceUri + "inventory/update";
+            string zip = Path.Combine(Database2.DatabaseDir, Inventory.InventoryDbName + "-" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".db3.zip");
+            log.Info("Downloading the inventory from " + uri);
+            Directory.CreateDirectory(Database2.DatabaseDir);
+            // Saved under a .tmp name first, so a broken download is never applied.
+            using (HttpWebResponse response = HttpUtil.GetFile(uri, zip + ".tmp"))
+            {
+            }
+            File.Move(zip + ".tmp", zip);
+        }
+        #endregion
     }
 }
