@@ -282,7 +282,7 @@ namespace RetailMobile
             // 
             this.RetailMobileServiceTestButton.Location = new System.Drawing.Point(114, 93);
             this.RetailMobileServiceTestButton.Name = "RetailMobileServiceTestButton";
-            this.RetailMobileServiceTestButton.Size = new System.Drawing.Size(93, 20);
+            this.RetailMobileServiceTestButton.Size = new System.Drawing.Size(93, 22);
             this.RetailMobileServiceTestButton.TabIndex = 8;
             this.RetailMobileServiceTestButton.Text = "Test";
             this.RetailMobileServiceTestButton.Click += new System.EventHandler(this.RetailMobileServiceTestButton_Click);
@@ -441,7 +441,7 @@ namespace RetailMobile
             // 
             this.ResetButton.Location = new System.Drawing.Point(82, 211);
             this.ResetButton.Name = "ResetButton";
-            this.ResetButton.Size = new System.Drawing.Size(72, 20);
+            this.ResetButton.Size = new System.Drawing.Size(72, 22);
             this.ResetButton.TabIndex = 6;
             this.ResetButton.Text = "Reset";
             this.ResetButton.Click += new System.EventHandler(this.ResetButton_Click);
@@ -493,7 +493,7 @@ namespace RetailMobile
             // 
             this.AllocDeallocButton.Location = new System.Drawing.Point(8, 160);
             this.AllocDeallocButton.Name = "AllocDeallocButton";
-            this.AllocDeallocButton.Size = new System.Drawing.Size(96, 20);
+            this.AllocDeallocButton.Size = new System.Drawing.Size(96, 22);
             this.AllocDeallocButton.TabIndex = 14;
             this.AllocDeallocButton.Text = "Deallocate";
             this.AllocDeallocButton.Click += new System.EventHandler(this.AllocDeallocButton_Click);
