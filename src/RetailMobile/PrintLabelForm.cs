@@ -247,9 +247,8 @@ namespace RetailMobile
             for (int i = 0; i < labelFiles.Length; i++)
             {
                 string labelFile = labelFiles[i];
-                // The display text is the part after the last backslash. If there is no backslash,
-                // LastIndexOf gives -1 and the whole string is kept.
-                string label = labelFile.Substring(labelFile.LastIndexOf('\\') + 1);
+                // The display text is the file name, the part after the last folder separator.
+                string label = Path.GetFileName(labelFile);
 
                 // The combo text is the file name and the stored value is the full path, which OK
                 // later saves.

@@ -95,7 +95,7 @@ namespace RetailMobileLib.Util
                     string line = tokens[0];
                     // line starting with a NUL char: the rest is the count
                     // of following raw lines to copy as-is
-                    if (line.StartsWith("\0"))
+                    if (line.StartsWith("\0", StringComparison.Ordinal))
                     {
                         int count = Convert.ToInt32(line.Substring(1));
                         while (count > 0)
