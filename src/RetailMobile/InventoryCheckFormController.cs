@@ -51,6 +51,7 @@ namespace RetailMobile
             this.inventoryCheckForm.ALU = "";
             this.inventoryCheckForm.UPC = "";
             this.inventoryCheckForm.Price = "";
+            this.inventoryCheckForm.OrigPrice = "";
             this.inventoryCheckForm.BasePrice = "";
             this.inventoryCheckForm.ComparePrice = "";
             this.inventoryCheckForm.Desc1 = "";
@@ -58,6 +59,7 @@ namespace RetailMobile
             this.inventoryCheckForm.Attribute = "";
             this.inventoryCheckForm.ItemSize = "";
             this.inventoryCheckForm.Quantity = "";
+            this.inventoryCheckForm.DcsCode = "";
         }
         #endregion
         
