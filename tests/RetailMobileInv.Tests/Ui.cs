@@ -58,6 +58,14 @@ namespace RetailMobileInv.Tests
             }
         }
 
+        /// <summary>
+        /// Mono shows a form before its Load has run, and sets this field of the form until then.
+        /// </summary>
+        private static readonly FieldInfo WaitingShowWindow = typeof(Form).GetField("waiting_showwindow", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        /// <summary>
+        /// Waits for an open form of the type that has been loaded and shown.
+        /// </summary>
         public static T WaitFor<T>(Func<T, bool> match = null) where T : Form
         {
             return (T)WaitFor(f => f is T && (match == null || match((T)f)), typeof(T).Name);
@@ -68,7 +76,7 @@ namespace RetailMobileInv.Tests
             DateTime end = DateTime.Now.AddMilliseconds(Timeout);
             while (DateTime.Now < end)
             {
-                Form form = OpenForms().LastOrDefault(f => match(f) && Get(f, () => f.Visible));
+                Form form = OpenForms().LastOrDefault(f => match(f) && Get(f, () => f.Visible && !(bool)WaitingShowWindow.GetValue(f)));
                 if (form != null)
                     return form;
                 Thread.Sleep(50);
