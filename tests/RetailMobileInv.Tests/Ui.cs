@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using RetailMobile;
@@ -107,7 +108,9 @@ namespace RetailMobileInv.Tests
             {
                 try
                 {
-                    form.Invoke(new MethodInvoker(form.Close));
+                    ManualResetEvent closed = new ManualResetEvent(false);
+                    form.BeginInvoke(new MethodInvoker(() => { form.Close(); closed.Set(); }));
+                    closed.WaitOne(5000);
                 }
                 catch (Exception)
                 {
@@ -142,12 +145,37 @@ namespace RetailMobileInv.Tests
 
         public static void Do(Control c, Action action)
         {
-            c.Invoke(action);
+            Get(c, () => { action(); return true; });
         }
 
+        /// <summary>
+        /// Runs the function on the control's thread; a thread that no longer answers fails the
+        /// test instead of hanging it.
+        /// </summary>
         public static T Get<T>(Control c, Func<T> func)
         {
-            return (T)c.Invoke(func);
+            if (!c.InvokeRequired)
+                return func();
+            T result = default(T);
+            Exception error = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            c.BeginInvoke(new MethodInvoker(() =>
+            {
+                try
+                {
+                    result = func();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                done.Set();
+            }));
+            if (!done.WaitOne(Timeout))
+                throw new TimeoutException(c.GetType().Name + "'s thread does not answer");
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+            return result;
         }
 
         /// <summary>
