@@ -10,8 +10,6 @@ namespace RetailMobile
 {
     public class Database2
     {
-        public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobile.Database2");
-
         public const string SessionDbName = "session";
         public const string ScanItemDbName = "scanitem";
 

@@ -9,7 +9,6 @@
  */
 using System;
 using System.IO;
-using System.Net;
 using System.Threading;
 
 namespace RetailMobile
@@ -182,9 +181,7 @@ namespace RetailMobile
             log.Info("Downloading the inventory from " + uri);
             Directory.CreateDirectory(Database2.DatabaseDir);
             // Saved under a .tmp name first, so a broken download is never applied.
-            using (HttpWebResponse response = HttpUtil.GetFile(uri, zip + ".tmp"))
-            {
-            }
+            HttpUtil.GetFile(uri, zip + ".tmp").Close();
             File.Move(zip + ".tmp", zip);
         }
         #endregion

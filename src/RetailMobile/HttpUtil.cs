@@ -23,7 +23,7 @@ namespace RetailMobile
             StringBuilder url = new StringBuilder(uri);
             for (int i = 0; i + 1 < nameValues.Length; i += 2)
             {
-                url.Append(i == 0 && uri.IndexOf('?') < 0 ? '?' : '&');
+                url.Append(i == 0 ? '?' : '&');
                 url.Append(Uri.EscapeDataString(nameValues[i]));
                 url.Append('=');
                 url.Append(Uri.EscapeDataString(nameValues[i + 1] ?? ""));

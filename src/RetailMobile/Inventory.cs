@@ -12,8 +12,6 @@ namespace RetailMobile
 {
     public class Inventory
     {
-        public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobile.Inventory");
-
         public const string InventoryDbName = "inventory";
 
         private static Inventory instance;

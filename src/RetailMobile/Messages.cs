@@ -3,9 +3,9 @@
  * resources and filled with the given arguments. A call from a worker thread is passed to the
  * thread of the open forms, so the box belongs to the program's own message loop.
  */
-using System;
 using System.Windows.Forms;
 using RetailMobileLib.Localization;
+using RetailMobileLib.Util;
 
 namespace RetailMobile
 {
@@ -47,13 +47,8 @@ namespace RetailMobile
         {
             string text = ResourceFileManager.GetString(id, args);
             log.Info(id + ": " + text);
-            Form owner = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
-            if (owner != null && owner.InvokeRequired)
-            {
-                return (DialogResult)owner.Invoke(new Func<DialogResult>(
-                    () => MessageBox.Show(text, Caption, buttons, icon, defaultButton)));
-            }
-            return MessageBox.Show(text, Caption, buttons, icon, defaultButton);
+            XThreadOp.Func<DialogResult> show = () => MessageBox.Show(text, Caption, buttons, icon, defaultButton);
+            return Application.OpenForms.Count > 0 ? XThreadOp.Invoke(Application.OpenForms[0], show) : show();
         }
     }
 }

@@ -16,8 +16,6 @@ namespace RetailMobile
 {
     public class ScanItemListFormController : SessionFormController
     {
-        public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobile.ScanItemListFormController");
-
         private ScanForm scanForm;
         private ScanSessionItem session;
         private ScanRecord scanRecord;

@@ -24,11 +24,6 @@ namespace RetailMobile
             this.scanSession = scanSession;
         }
 
-        public ScanSessionItem ScanSession
-        {
-            get { return scanSession; }
-        }
-
         public int TotalItemCt
         {
             get { return totalItemCt; }

@@ -18,8 +18,6 @@ namespace RetailMobile
 {
     public class ScanSessionFormController : FormController, IDisposable, ScanSession
     {
-        public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobile.ScanSessionFormController");
-
         private ScanSessionForm scanSessionForm;
         private SessionType sessionType;
 
@@ -70,7 +68,6 @@ namespace RetailMobile
         {
             sessionType = type;
             scanSessionForm = new ScanSessionFormVga(this);
-            scanSessionForm.Text = Title(type);
             UploadThread.Instance.SessionSent += UploadThread_SessionSent;
             try
             {

@@ -69,18 +69,6 @@ namespace RetailMobile
             set { itemCt = value; }
         }
 
-        public string CreatedDate
-        {
-            get { return createdDate; }
-            set { createdDate = value; }
-        }
-
-        public string ModifiedDate
-        {
-            get { return modifiedDate; }
-            set { modifiedDate = value; }
-        }
-
         /// <summary>
         /// The name of the file the session is sent as, such as PI-3.csv.
         /// </summary>

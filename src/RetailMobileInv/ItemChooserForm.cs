@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using RetailMobile;
 using RetailMobileLib.DalvoVel;
 using RetailMobileLib.Localization;
 using RetailMobileLib.Util;

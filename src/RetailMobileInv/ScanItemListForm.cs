@@ -8,7 +8,6 @@
  */
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RetailMobile;

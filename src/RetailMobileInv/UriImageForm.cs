@@ -16,7 +16,7 @@ namespace RetailMobileInv
 {
     public class UriImageForm : Form
     {
-        public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobile.UriImageForm");
+        public static readonly log4net.ILog log = log4net.LogManager.GetLogger("RetailMobileInv.UriImageForm");
 
         private Label DescLabel;
         private PictureBox ImagePictureBox;

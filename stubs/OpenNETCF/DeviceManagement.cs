@@ -9,12 +9,5 @@ namespace OpenNETCF.WindowsCE
     public static class DeviceManagement
     {
         public static event DeviceNotification DeviceWake;
-
-        internal static void OnDeviceWake()
-        {
-            DeviceNotification handler = DeviceWake;
-            if (handler != null)
-                handler();
-        }
     }
 }

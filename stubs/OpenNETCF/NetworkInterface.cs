@@ -12,8 +12,7 @@ namespace OpenNETCF.Net.NetworkInformation
     {
         Unknown,
         Ethernet,
-        Wireless80211,
-        Loopback
+        Wireless80211
     }
 
     public interface INetworkInterface
@@ -66,8 +65,6 @@ namespace OpenNETCF.Net.NetworkInformation
                         return NetworkInterfaceType.Ethernet;
                     case Sys.NetworkInterfaceType.Wireless80211:
                         return NetworkInterfaceType.Wireless80211;
-                    case Sys.NetworkInterfaceType.Loopback:
-                        return NetworkInterfaceType.Loopback;
                     default:
                         return NetworkInterfaceType.Unknown;
                 }

@@ -33,7 +33,6 @@ namespace StoreServer
         private readonly HttpListener listener = new HttpListener();
         private readonly string dataDir;
         private readonly string uploadsDir;
-        private Thread thread;
 
         public StoreServer(int port, string dataDir, string uploadsDir)
         {
@@ -58,7 +57,7 @@ namespace StoreServer
         public void Start()
         {
             listener.Start();
-            thread = new Thread(Serve);
+            Thread thread = new Thread(Serve);
             thread.IsBackground = true;
             thread.Start();
         }
@@ -225,18 +224,13 @@ namespace StoreServer
                 storeNames.TryGetValue(q["StoreNo"], out storeName);
                 answer.StoreQtys.Add(new StoreQty { StoreNo = q["StoreNo"], StoreName = storeName, Qty = q["Qty"] });
             }
-            if (answer.StoreQtys.Count == 0)
-            {
-                answer.Status = Status.DisplayMessage;
-                answer.Message = "No store quantities for item " + request.ItemSid + ".";
-            }
             Send(context.Response, 200, "application/json", Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer)));
         }
 
         private void StoreUpload(HttpListenerContext context)
         {
-            string deviceId = context.Request.QueryString["deviceId"] ?? "unknown";
-            string name = context.Request.QueryString["file"] ?? DateTime.Now.Ticks + ".txt";
+            string deviceId = context.Request.QueryString["deviceId"];
+            string name = context.Request.QueryString["file"];
             string dir = Path.Combine(uploadsDir, Path.GetFileName(deviceId));
             Directory.CreateDirectory(dir);
             using (FileStream file = File.Create(Path.Combine(dir, Path.GetFileName(name))))

@@ -29,43 +29,36 @@ namespace RetailMobileLib.Data
         public int Id
         {
             get { return id; }
-            set { id = value; }
         }
 
         public string Name
         {
             get { return name; }
-            set { name = value; }
         }
 
         public SessionStatus Status
         {
             get { return status; }
-            set { status = value; }
         }
 
         public SessionType Type
         {
             get { return type; }
-            set { type = value; }
         }
 
         public int ItemCt
         {
             get { return itemCt; }
-            set { itemCt = value; }
         }
 
         public string CreatedDate
         {
             get { return createdDate; }
-            set { createdDate = value; }
         }
 
         public string ModifiedDate
         {
             get { return modifiedDate; }
-            set { modifiedDate = value; }
         }
     }
 }

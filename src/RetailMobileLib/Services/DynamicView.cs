@@ -28,6 +28,5 @@ namespace RetailMobileLib.Services
     [Serializable()]
     public class DynamicTableViewSection
     {
-        public string Label;
     }
 }

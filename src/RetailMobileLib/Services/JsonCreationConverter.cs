@@ -16,11 +16,6 @@ namespace RetailMobileLib.Services
             return typeof(T).IsAssignableFrom(objectType);
         }
 
-        public override bool CanWrite
-        {
-            get { return false; }
-        }
-
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             if (reader.TokenType == JsonToken.Null)

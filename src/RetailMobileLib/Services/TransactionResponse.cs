@@ -13,12 +13,6 @@ namespace RetailMobileLib.Services
         private string message;
         private FollowUp followUp;
 
-        public TransactionResponse()
-        {
-            status = Status.OK;
-            followUp = FollowUp.None;
-        }
-
         public Status Status
         {
             get { return status; }

@@ -3,17 +3,12 @@
  */
 using System;
 using System.Runtime.InteropServices;
-using System.Text;
+using RetailMobileLib.Mobile;
 
 namespace RetailMobileLib.Util
 {
     internal class PInvoke
     {
-        private const int SPI_GETPLATFORMTYPE = 257;
-
-        [DllImport("coredll.dll", CharSet = CharSet.Unicode)]
-        private static extern int SystemParametersInfo(int uiAction, int uiParam, StringBuilder pvParam, int fWinIni);
-
         [DllImport("aygshell.dll")]
         internal static extern bool SHFullScreen(IntPtr hwndRequester, int dwState);
 
@@ -25,10 +20,10 @@ namespace RetailMobileLib.Util
         /// </summary>
         public static string GetPlatformType()
         {
-            StringBuilder platformType = new StringBuilder(64);
-            if (SystemParametersInfo(SPI_GETPLATFORMTYPE, platformType.Capacity, platformType, 0) == 0)
+            string platformType = new string((char)0, 64);
+            if (WinAPIs.SystemParametersInfo(WinAPIs.SPI_GETPLATFORMTYPE, platformType.Length, platformType, 0) == 0)
                 return "";
-            return platformType.ToString();
+            return platformType.Substring(0, platformType.IndexOf((char)0));
         }
     }
 }
