@@ -40,6 +40,8 @@ namespace RetailMobileInv.Tests
             t.SetApartmentState(ApartmentState.STA);
             t.IsBackground = true;
             t.Start();
+            lock (threads)
+                threads.Add(t);
             return t;
         }
 
@@ -100,21 +102,39 @@ namespace RetailMobileInv.Tests
         }
 
         /// <summary>
-        /// Closes every form a test left open, so the next test starts without them.
+        /// The threads that Run started and that have not been seen to end.
+        /// </summary>
+        private static readonly List<Thread> threads = new List<Thread>();
+
+        /// <summary>
+        /// Closes every form a test left open, the top one first, and waits for the threads that
+        /// ran them to end: Mono's X11 driver can hang while two threads run message loops.
         /// </summary>
         public static void CloseAll()
         {
-            foreach (Form form in OpenForms().Reverse())
+            DateTime end = DateTime.Now.AddMilliseconds(Timeout);
+            lock (threads)
             {
-                try
+                // A thread can open its next form, such as the main menu after the licence form.
+                while (DateTime.Now < end && (OpenForms().Length > 0 || threads.Any(t => t.IsAlive)))
                 {
-                    ManualResetEvent closed = new ManualResetEvent(false);
-                    form.BeginInvoke(new MethodInvoker(() => { form.Close(); closed.Set(); }));
-                    closed.WaitOne(5000);
+                    Form form = OpenForms().LastOrDefault();
+                    if (form == null)
+                    {
+                        Thread.Sleep(50);
+                        continue;
+                    }
+                    try
+                    {
+                        form.BeginInvoke(new MethodInvoker(form.Close));
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    while (OpenForms().Contains(form) && DateTime.Now < end)
+                        Thread.Sleep(50);
                 }
-                catch (Exception)
-                {
-                }
+                threads.RemoveAll(t => !t.IsAlive);
             }
         }
 
