@@ -30,8 +30,6 @@ namespace RetailMobileInv.Tests
         public void Dispose()
         {
             Ui.CloseAll();
-            if (ui != null)
-                ui.Join(Ui.Timeout);
             DownloadThread.Instance.Enabled = downloadEnabled;
         }
 

@@ -39,8 +39,6 @@ namespace RetailMobileInv.Tests
         public void Dispose()
         {
             Ui.CloseAll();
-            if (ui != null)
-                ui.Join(Ui.Timeout);
             Printer.Instance.CloseSerialPort();
             Printer.Instance.Qty = qty;
             Printer.Instance.PrintScannedQty = scannedQty;

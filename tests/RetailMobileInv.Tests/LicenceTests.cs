@@ -13,13 +13,10 @@ namespace RetailMobileInv.Tests
     {
         private readonly LicenseStatus licensed = GlobalConfig.Instance.Licensed;
         private StoreServer.StoreServer server;
-        private Thread ui;
 
         public void Dispose()
         {
             Ui.CloseAll();
-            if (ui != null)
-                ui.Join(Ui.Timeout);
             if (server != null)
                 server.Stop();
             GlobalConfig.Instance.Licensed = licensed;
@@ -32,7 +29,7 @@ namespace RetailMobileInv.Tests
         {
             Ui.NewStorage();
             server = TestServer.Start(TestServer.DataDir, Path.GetTempPath());
-            ui = Ui.Run(() => App.Main(new string[0]));
+            Ui.Run(() => App.Main(new string[0]));
             Ui.Click(Ui.WaitFor<LicenseForm>(), "Cancel");
             MainFormScalable main = Ui.WaitFor<MainFormScalable>();
             Ui.Click(main, "Menu", "Options...");
@@ -47,7 +44,7 @@ namespace RetailMobileInv.Tests
         public void P13_LicenceFormRefusesAWrongKeyAndAllocateShowsTheServersRefusal()
         {
             Ui.NewStorage();
-            ui = Ui.Run(() => App.Main(new string[0]));
+            Ui.Run(() => App.Main(new string[0]));
             LicenseForm form = Ui.WaitFor<LicenseForm>();
             Ui.WaitUntil(() => Ui.Text(form, "DeviceIdTextBox") != "", "licence form filled");
             Assert.Equal(WinAPIs.GetDeviceId(), Ui.Text(form, "DeviceIdTextBox"));
@@ -58,7 +55,6 @@ namespace RetailMobileInv.Tests
             Assert.True(Ui.Get(form, () => form.Visible));
             Assert.Null(GlobalConfig.Instance.LicenseKey);
             Ui.CloseAll();
-            ui.Join(Ui.Timeout);
 
             ConfigFormVga options = OpenLicenseTab();
             string status = Ui.Text(options, "LicenseStatusLabel");

@@ -22,8 +22,6 @@ namespace RetailMobileInv.Tests
         public void Dispose()
         {
             Ui.CloseAll();
-            if (ui != null)
-                ui.Join(Ui.Timeout);
             if (server != null)
                 server.Stop();
             GlobalConfig.Instance.Licensed = licensed;
@@ -185,7 +183,6 @@ namespace RetailMobileInv.Tests
             finally
             {
                 Ui.CloseAll();
-                ui.Join(Ui.Timeout);
                 Directory.Delete("/" + root, true);
             }
         }
