@@ -71,7 +71,9 @@ namespace RetailMobile
             ResourceFileManager.RefreshStrings(selectedUICulture);
             
             if (!LicenseForm.IsLicenseKeyValid()) {
-                new LicenseForm().ShowDialog();
+                using (LicenseForm licenseForm = new LicenseForm()) {
+                    licenseForm.ShowDialog();
+                }
             }
 
             // Create the application instance
@@ -291,10 +293,13 @@ namespace RetailMobile
         public static bool RenewLicense() {
             GlobalConfig config = GlobalConfig.Instance;
             // show the login form to get login info
-            if (new LoginForm().ShowDialog() != DialogResult.OK) return config.Licensed == LicenseStatus.Licensed;
+            using (LoginForm loginForm = new LoginForm()) {
+                if (loginForm.ShowDialog() != DialogResult.OK) return config.Licensed == LicenseStatus.Licensed;
+            }
 
-            progress = new ProgressWindow();
-            progress.Execute("Allocating...",() => RenewLicenseRequest());
+            using (progress = new ProgressWindow()) {
+                progress.Execute("Allocating...",() => RenewLicenseRequest());
+            }
             return config.Licensed == LicenseStatus.Licensed;
         }
 
@@ -354,10 +359,13 @@ namespace RetailMobile
         public static bool ReleaseLicense() {
             GlobalConfig config = GlobalConfig.Instance;
             // Show the login form to get login info
-            if (new LoginForm().ShowDialog() != DialogResult.OK) return config.Licensed != LicenseStatus.Licensed;
+            using (LoginForm loginForm = new LoginForm()) {
+                if (loginForm.ShowDialog() != DialogResult.OK) return config.Licensed != LicenseStatus.Licensed;
+            }
 
-            progress = new ProgressWindow();
-            progress.Execute("Deallocating...",() => ReleaseLicenseRequest());
+            using (progress = new ProgressWindow()) {
+                progress.Execute("Deallocating...",() => ReleaseLicenseRequest());
+            }
             return config.Licensed != LicenseStatus.Licensed;
         }
 

@@ -29,7 +29,9 @@ namespace RetailMobile {
             // ConsolidateCounts is set before the dialog is shown; the Load handler sets the same
             // value again.
             configForm.ConsolidateCounts = GlobalConfig.Instance.ConsolidateCounts;
-            return configForm.ShowDialog();
+            using ((Form)configForm) {
+                return configForm.ShowDialog();
+            }
         }
 
         public void cancelButton_Click(object sender, EventArgs e) {

@@ -1,7 +1,6 @@
 /*
  * Syncs the device with the store server on its own thread. Start(progress) asks for a sync shown
- * in that progress window; while GlobalConfig.RefreshFrequency (minutes) is above zero the thread
- * also syncs on its own that often, without a window. A sync downloads the device config
+ * in that progress window; the thread syncs only when asked. A sync downloads the device config
  * (App.DownloadGlobalConfig), then the inventory update into the database folder as
  * inventory-<timestamp>.db3.zip, and reloads the inventory, which applies it. A sync that fails
  * ends with message 0701. While disabled (Options moving the data) the steps wait, and Disable
@@ -27,7 +26,6 @@ namespace RetailMobile
         private Thread thread;
         private bool syncAsked;
         private ProgressWindow progress;
-        private DateTime lastSync;
 
         public static DownloadThread Instance
         {
@@ -50,8 +48,6 @@ namespace RetailMobile
                     enabled = value;
                     Monitor.PulseAll(stepLock);
                 }
-                // A changed refresh frequency takes effect from here.
-                Wake();
             }
         }
         #endregion
@@ -76,23 +72,13 @@ namespace RetailMobile
             {
                 this.progress = progress;
                 syncAsked = true;
-            }
-            Wake();
-        }
-
-        private void Wake()
-        {
-            lock (lockObj)
-            {
-                if (thread == null && (syncAsked || GlobalConfig.Instance.RefreshFrequency > 0))
+                if (thread == null)
                 {
-                    lastSync = DateTime.Now;
                     thread = new Thread(Run);
                     thread.Name = "DownloadThread";
                     thread.IsBackground = true;
                     thread.Start();
                 }
-                Monitor.PulseAll(lockObj);
             }
         }
 
@@ -103,18 +89,10 @@ namespace RetailMobile
                 ProgressWindow window;
                 lock (lockObj)
                 {
-                    while (!syncAsked)
+                    if (!syncAsked)
                     {
-                        double minutes = GlobalConfig.Instance.RefreshFrequency;
-                        if (minutes <= 0)
-                        {
-                            thread = null;
-                            return;
-                        }
-                        double wait = (lastSync.AddMinutes(minutes) - DateTime.Now).TotalMilliseconds;
-                        if (wait <= 0)
-                            break;
-                        Monitor.Wait(lockObj, (int)Math.Min(wait, int.MaxValue));
+                        thread = null;
+                        return;
                     }
                     window = progress;
                     progress = null;
@@ -128,7 +106,6 @@ namespace RetailMobile
                 {
                     log.Error("Sync failed.", ex);
                 }
-                lastSync = DateTime.Now;
             }
         }
 
@@ -136,18 +113,16 @@ namespace RetailMobile
         {
             ThreadStart[] steps = { App.DownloadGlobalConfig, DownloadInventory, Inventory.Instance.ReloadInventory };
             string error = null;
-            if (window != null)
-                window.Begin(0, steps.Length);
+            window.Begin(0, steps.Length);
             for (int i = 0; i < steps.Length && error == null; i++)
             {
-                if (window != null)
-                    window.SetText(StepTexts[i]);
+                window.SetText(StepTexts[i]);
                 lock (stepLock)
                 {
                     while (!enabled)
                         Monitor.Wait(stepLock);
                     // Cancel in the window stops the sync before its next step.
-                    if (window != null && window.IsAborting)
+                    if (window.IsAborting)
                         break;
                     try
                     {
@@ -159,15 +134,11 @@ namespace RetailMobile
                         error = ex.Message;
                     }
                 }
-                if (window != null)
-                    window.StepTo(i + 1);
+                window.StepTo(i + 1);
             }
-            if (window != null)
-            {
-                if (error != null)
-                    Messages.OKExclamation("0701", error);
-                window.End();
-            }
+            if (error != null)
+                Messages.OKExclamation("0701", error);
+            window.End();
         }
 
         /// <summary>

@@ -42,7 +42,10 @@ namespace RetailMobile
             }
 
             this.item = null;
-            return this.inventoryCheckForm.ShowDialog();
+            using ((Form)this.inventoryCheckForm)
+            {
+                return this.inventoryCheckForm.ShowDialog();
+            }
         }
 
         public void ClearFields()

@@ -176,8 +176,10 @@ namespace RetailMobile
 
         public void AboutMenuItem_Click(object sender, EventArgs e)
         {
-            AboutForm form = new AboutForm();
-            form.ShowDialog();
+            using (AboutForm form = new AboutForm())
+            {
+                form.ShowDialog();
+            }
         }
 
         public void GlobalOptionsButton_Click(object sender, EventArgs e)
@@ -214,6 +216,7 @@ namespace RetailMobile
             // ShowDialog blocks until the progress window is closed, so ShowNotifications runs
             // only after that.
             progress.ShowDialog();
+            progress.Dispose();
             ShowNotifications();
         }
 
@@ -232,8 +235,10 @@ namespace RetailMobile
 
         public void LicenseMenu_Click(object sender, EventArgs e)
         {
-            LicenseForm form = new LicenseForm();
-            form.ShowDialog();
+            using (LicenseForm form = new LicenseForm())
+            {
+                form.ShowDialog();
+            }
 
             // Resume full-screen main form
             mainForm.Activate();

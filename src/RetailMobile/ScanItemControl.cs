@@ -180,7 +180,7 @@ namespace RetailMobile
             ItemIdLabel.Font = new System.Drawing.Font("Lucida Console", 8F, System.Drawing.FontStyle.Regular);
             ItemIdLabel.Location = new System.Drawing.Point(81, 15);
             ItemIdLabel.Name = "ItemIdLabel";
-            ItemIdLabel.Size = new System.Drawing.Size(140, 12);
+            ItemIdLabel.Size = new System.Drawing.Size(137, 14);
             ItemIdLabel.Text = "01234567890123456789";
             ItemIdLabel.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
@@ -191,7 +191,7 @@ namespace RetailMobile
             QtyTextBox.Location = new System.Drawing.Point(165, -3);
             QtyTextBox.Multiline = true;
             QtyTextBox.Name = "QtyTextBox";
-            QtyTextBox.Size = new System.Drawing.Size(56, 23);
+            QtyTextBox.Size = new System.Drawing.Size(53, 23);
             QtyTextBox.TabIndex = 0;
             QtyTextBox.Text = "999999";
             QtyTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
@@ -201,7 +201,7 @@ namespace RetailMobile
             AttribLabel.Font = new System.Drawing.Font("Lucida Console", 8F, System.Drawing.FontStyle.Regular);
             AttribLabel.Location = new System.Drawing.Point(3, 15);
             AttribLabel.Name = "AttribLabel";
-            AttribLabel.Size = new System.Drawing.Size(62, 12);
+            AttribLabel.Size = new System.Drawing.Size(62, 14);
             AttribLabel.Text = "XXXXXXXX";
             // 
             // SizeLabel
@@ -209,7 +209,7 @@ namespace RetailMobile
             SizeLabel.Font = new System.Drawing.Font("Lucida Console", 8F, System.Drawing.FontStyle.Regular);
             SizeLabel.Location = new System.Drawing.Point(3, 27);
             SizeLabel.Name = "SizeLabel";
-            SizeLabel.Size = new System.Drawing.Size(62, 12);
+            SizeLabel.Size = new System.Drawing.Size(62, 14);
             SizeLabel.Text = "XXXXXXXX";
             // 
             // contextMenu1
@@ -226,7 +226,7 @@ namespace RetailMobile
             SerialNoTextBox.Font = new System.Drawing.Font("Lucida Console", 8F, System.Drawing.FontStyle.Regular);
             SerialNoTextBox.Location = new System.Drawing.Point(59, 27);
             SerialNoTextBox.Name = "SerialNoTextBox";
-            SerialNoTextBox.Size = new System.Drawing.Size(162, 12);
+            SerialNoTextBox.Size = new System.Drawing.Size(159, 14);
             SerialNoTextBox.Text = "01234567890123456789";
             SerialNoTextBox.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 

@@ -56,6 +56,7 @@ namespace RetailMobileInv
                 ? Inventory.Instance.InventoryDb.SelectStyles(null, null, PageSize, offset)
                 : Inventory.Instance.InventoryDb.SelectStylesContaining(searchText, null, null, PageSize, offset);
             StyleTreeView.BeginUpdate();
+            StyleTreeView.SelectedNode = null;
             StyleTreeView.Nodes.Clear();
             foreach (RproItem style in styles)
             {

@@ -164,6 +164,11 @@ namespace RetailMobileInv.Tests
 
             Assert.Equal("Item not found.", Ui.Answer(DialogResult.OK));
             Assert.Equal(Enumerable.Repeat("", Fields.Length), Shown(form));
+            // Disposed when it closes: left to the finalizer, the form that owned a message box
+            // ends the process.
+            Ui.Click(form, "Back");
+            Assert.True(ui.Join(Ui.Timeout));
+            Assert.True(form.IsDisposed);
         }
     }
 }

@@ -121,6 +121,12 @@ namespace RetailMobileInv.Tests
 
             Ui.Click(detail, "OK");
             Ui.WaitClosed(detail);
+            Ui.Do(chooser, () => search.Text = "zzz");
+            Ui.Click(chooser, "Menu", "Search");
+            Ui.WaitUntil(() => Texts(chooser, tree.Nodes).Length == 0, "nothing listed");
+            Ui.Click(chooser, "Menu", "Select");
+            Ui.Do(chooser, () => { });
+            Assert.DoesNotContain(Ui.OpenForms(), f => f is ItemDetailForm);
             Ui.Click(chooser, "Back");
             Ui.WaitClosed(chooser);
         }

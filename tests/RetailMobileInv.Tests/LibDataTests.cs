@@ -108,6 +108,10 @@ namespace RetailMobileInv.Tests
             Assert.Equal("S2:Blue Jeans", styles(db.SelectStylesContaining("8", v1, null, 10, 0)));
             Assert.Equal("S3:Green Hat", styles(db.SelectStylesContaining("8", null, new List<string> { "D3" }, 10, 0)));
             Assert.Empty(db.SelectStylesContaining("8", v1, new List<string> { "D3" }, 10, 0));
+            List<RproItem> items = new List<RproItem>();
+            string which;
+            Assert.True(db.SelectItemByStyle("S1", items, out which));
+            Assert.Equal(new[] { "StyleSid", "1", "2" }, new[] { which }.Concat(items.Select(i => i.ItemSid).OrderBy(s => s)));
             Assert.Equal(new[] { "1", "2" }, db.SelectItemByStyle("S1", 10, 0).Select(i => i.ItemSid).OrderBy(s => s));
         }
 

@@ -44,12 +44,13 @@ namespace RetailMobileInv.Tests
         [Fact]
         public void L4_ResourceFileReadsContinuationsAndCommentsAndWritesThemBack()
         {
-            ResourceFile rf = Read("# head\na=Hello\n World\n\nmore\n# c\nstray\nb=x\nb=y\nc= last \n");
+            ResourceFile rf = Read("# head\na=Hello\n World\n\nmore\n# c\nstray\nb=x\nb=y\nc= last \nd=Formula: a=b\n");
 
             Assert.Equal("Hello\r\nWorld\r\n\r\nmore", rf["a"]);
             Assert.Equal("y", rf["b"]);
             Assert.Equal("last", rf["c"]);
-            Assert.Equal(3, rf.Count);
+            Assert.Equal("Formula: a=b", rf["d"]);
+            Assert.Equal(4, rf.Count);
             string written = Written(rf.Write);
             Assert.StartsWith("a=Hello\nWorld", written);
             Assert.Equal(rf, Read(written));
@@ -101,6 +102,10 @@ namespace RetailMobileInv.Tests
             Label data = new Label { Name = "Data", Text = "value" };
             form.Controls.AddRange(new Control[] { new Button { Name = "OkButton", Text = "OK" }, data, new Label { Name = "Blank" }, new TextBox { Name = "Box", Text = "-typed" } });
             form.Menu = new MainMenu(new[] { new MenuItem("Back"), new MenuItem("Menu", new[] { new MenuItem("About") }) });
+            ListView list = new ListView { Name = "List" };
+            list.Columns.Add("No");
+            list.Columns.Add("Desc");
+            form.Controls.Add(list);
             Localizer.MakeNonLocalizable(data);
             return form;
         }
@@ -120,7 +125,7 @@ namespace RetailMobileInv.Tests
             }
 
             using (Form form = TestForm())
-                Assert.Equal("\n#\n# LibTestForm\n#\nLibTestForm.MainMenu0.MenuItem0.Text=Back\nLibTestForm.MainMenu0.MenuItem1.MenuItem0.Text=About\n" +
+                Assert.Equal("\n#\n# LibTestForm\n#\nLibTestForm.List.ColumnHeader0.Text=No\nLibTestForm.List.ColumnHeader1.Text=Desc\nLibTestForm.MainMenu0.MenuItem0.Text=Back\nLibTestForm.MainMenu0.MenuItem1.MenuItem0.Text=About\n" +
                     "LibTestForm.MainMenu0.MenuItem1.Text=Menu\nLibTestForm.OkButton.Text=OK\nLibTestForm.Text=Form\n",
                     Written(w => Localizer.Instance.GenerateFormResources(w, form)));
         }

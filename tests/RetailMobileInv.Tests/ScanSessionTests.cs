@@ -247,6 +247,9 @@ namespace RetailMobileInv.Tests
             Ui.WaitUntil(() => Lines(scan) == "1001=1 1001=1 NEW-1=1 2002=4 3001=1SN9", "counted");
 
             ScanItemControl row = Ui.Get(scan, () => scan.Controls.Find("-ScanItemControl", true).Cast<ScanItemControl>().First());
+            // Every field of a row lies inside its border, and each label is tall enough to paint its line.
+            Assert.Empty(Ui.Get(scan, () => row.Controls.Cast<Control>()
+                .Where(c => c.Right > row.ClientSize.Width || c is Label && c.Height < c.Font.Height).Select(c => c.Name).ToList()));
             ClickContext(scan, row, "Delete");
             Assert.Equal("Delete the count of item 1001?", Ui.Answer(DialogResult.Yes));
             Ui.WaitUntil(() => Lines(scan) == "1001=1 NEW-1=1 2002=4 3001=1SN9", "row deleted");

@@ -22,7 +22,6 @@ namespace RetailMobileInv.Tests
             Ui.CloseAll();
             if (server != null)
                 server.Stop();
-            GlobalConfig.Instance.RefreshFrequency = 0;
             DownloadThread.Instance.Enabled = enabled;
         }
 
@@ -118,18 +117,6 @@ namespace RetailMobileInv.Tests
             DownloadThread.Instance.Enable();
             Thread.Sleep(1000);
             Assert.Empty(Directory.GetFiles(Path.Combine(storage, "Database"), "inventory-*"));
-        }
-
-        [Fact]
-        public void WithARefreshFrequencyTheThreadSyncsOnItsOwn()
-        {
-            NewStorageAndServer();
-            GlobalConfig.Instance.RefreshFrequency = 0.02;
-            DownloadThread.Instance.Enable();
-
-            Ui.WaitUntil(() => Inventory.Instance.FindItem("1001").Count == 1, "inventory refreshed");
-            GlobalConfig.Instance.RefreshFrequency = 0;
-            Assert.Empty(Ui.OpenForms().OfType<ProgressWindow>());
         }
     }
 }

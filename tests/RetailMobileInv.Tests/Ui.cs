@@ -26,7 +26,7 @@ namespace RetailMobileInv.Tests
         /// </summary>
         public static string NewStorage()
         {
-            Directory.CreateDirectory("\\Application");
+            Directory.CreateDirectory(GlobalConfig.DefaultBaseDirName);
             string dir = Path.Combine(Path.GetTempPath(), "rmi-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             GlobalConfig.BaseDirectoryName = dir;

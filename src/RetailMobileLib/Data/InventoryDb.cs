@@ -755,6 +755,9 @@ namespace RetailMobileLib.Data
         public bool SelectItemByStyle(String id, List<RproItem> items, out string whichId)
         {
             whichId = "StyleSid";
+            // A negative limit is no limit: every item of the style is selected.
+            selectItemByStyleCmd.Parameters["@OFFSET"].Value = 0;
+            selectItemByStyleCmd.Parameters["@LIMIT"].Value = -1;
             return SelectItemByParam(selectItemByStyleCmd,"@STYLE_SID", id,items);
         }
         /// <summary>

@@ -290,16 +290,15 @@ namespace RetailMobileLib.Localization {
                 PropertyInfo nameInfo = c.GetType().GetProperty("Name");
                 // For example, a button named "okButton" on a form named "ConfigForm" gets
                 // "ConfigForm.okButton", and its resource key is "ConfigForm.okButton.Text".
-                if (nameInfo!=null && (currentName = (string) nameInfo.GetValue(c, null)) != null) {
-                    // A Name that starts with "-" is the marker set by MakeNonLocalizable. An
-                    // empty Name is kept as it is, not replaced by a generated one.
+                if (nameInfo!=null && (currentName = (string) nameInfo.GetValue(c, null)) != null && currentName.Length > 0) {
+                    // A Name that starts with "-" is the marker set by MakeNonLocalizable.
                     if (currentName.Length > 0 && '-'==currentName[0]) {
                         return null;
                     }
                 } else {
-                    // With no Name property, or a null Name, the type name plus the child index is
-                    // used, such as "ColumnHeader1" for the second column. Such names stay stable
-                    // only while the child order stays the same.
+                    // With no Name property, or a null or empty Name, the type name plus the child
+                    // index is used, such as "ColumnHeader1" for the second column. Such names stay
+                    // stable only while the child order stays the same.
                     currentName = c.GetType().Name + i;
                 }
                 int qn = qualifiedNames.Count - 1;
@@ -341,7 +340,7 @@ namespace RetailMobileLib.Localization {
                 string text = (string)propInfo.GetValue(c, null);
                 // Empty texts and texts that start with "-" are not written to the resource file.
                 if (text != null && text.Length > 0 && text[0] != '-') {
-                    rf[name + ".Text"] = text;
+                    rf.Add(name + ".Text", text);
                 }
             }
         }

@@ -41,7 +41,7 @@ namespace RetailMobileLib.Localization
             string line;
             while ((line = reader.ReadLine()) != null)
             {
-                var fields = line.Split(Separator);
+                var fields = line.Split(Separator, 2);
                 string current = fields[0].Trim();
                 // A comment closes the pending text, so later lines without a key are dropped
                 // until a new key appears.
