@@ -32,6 +32,7 @@ namespace RetailMobileInv.Tests
             Assert.Equal(modules, LicenseUtil.VerifyHash2(Plain, hash));
             Assert.Equal(modules, LicenseUtil.VerifyHash2(Plain.ToLower(), hash.ToUpper()));
             Assert.Equal(128, LicenseUtil.VerifyHash2("ABCD-0123-4567-89EE", hash));
+            Assert.Equal(0, LicenseUtil.VerifyHash2(null, "0123-4567-89ab-cdef"));
         }
 
         [Theory]
@@ -42,7 +43,6 @@ namespace RetailMobileInv.Tests
         {
             Assert.Equal(128, LicenseUtil.VerifyHash3(Plain, hash));
             Assert.Equal(0, LicenseUtil.VerifyHash2(Plain, hash));
-            Assert.Equal(0, LicenseUtil.VerifyHash2(null, "0123-4567-89ab-cdef"));
         }
 
         [Fact]

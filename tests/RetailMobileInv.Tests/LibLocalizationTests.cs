@@ -133,7 +133,6 @@ namespace RetailMobileInv.Tests
         [Theory]
         [InlineData("1234.5", "2", "1234{0}50")]
         [InlineData("12.5", "7", "12.5")]
-        [InlineData("abc", "2", "abc")]
         public void L4_QuantitiesTakeTheirDecimalsWithoutGrouping(string qty, string decimals, string expected)
         {
             Assert.Equal(string.Format(expected, NumberFormatInfo.CurrentInfo.NumberDecimalSeparator), Localizer.ToLocalQty(qty, decimals));

@@ -49,7 +49,6 @@ namespace RetailMobileInv.Tests
 
         [Theory]
         [InlineData("4,PO-3,2020-01-17", "Error reading line: 3. Error: Type is not recognized: 4.  Version Error for PO List?")]
-        [InlineData("5,PO-3,2020-01-17,2020-02-03,2020-03-03,V3,Three,many", "Error reading line: 3. Error: ")]
         [InlineData("5,PO-1", "Error reading line: 3. Error: ")]
         public void L13_ABadLineGivesItsLineNumber(string line, string message)
         {

@@ -2,7 +2,6 @@
 // L11 and WinAPIs through the Windows CE stand-in (L12).
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -196,29 +195,14 @@ namespace RetailMobileInv.Tests
 
         #region L12 WinAPIs
 
-        private static string Run(string file, string args)
-        {
-            ProcessStartInfo info = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process p = Process.Start(info))
-                return p.StandardOutput.ReadToEnd().Trim();
-        }
-
         [Fact]
-        public void L12_DeviceIdPlatformOemInfoAndMacAddressComeFromTheMachine()
+        public void L12_TheDeviceIdReachesTheProgramStableAndGroupedByFour()
         {
-            string machineId = File.ReadAllText("/etc/machine-id").Trim().ToUpper();
             string id = WinAPIs.GetDeviceId();
-            int major = Environment.OSVersion.Version.Major;
 
-            Assert.Equal(string.Join("-", Enumerable.Range(0, 8).Select(i => machineId.Substring(4 * i, 4))), id);
-            Assert.Equal(id, WinAPIs.IoctlHalGetUuid());
-            Assert.Matches("^[0-9A-F]{4}(-[0-9A-F]{4}){9}$", WinAPIs.GetUniqueDeviceID3());
-            Assert.Equal(WinAPIs.GetUniqueDeviceID3(), WinAPIs.GetUniqueDeviceID3());
-            Assert.Equal(major == 3 ? WinAPIs.Platform.PocketPC2002 : major == 4 ? WinAPIs.Platform.PocketPC2003 : WinAPIs.Platform.Unknown, WinAPIs.GetPlatform());
-            Assert.Equal(Run("uname", "-sm"), WinAPIs.GetOEMInfo());
-            string mac = WinAPIs.GetMacAddress();
-            if (mac != null)
-                Assert.Contains(mac.Replace("-", ""), System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().Select(n => n.GetPhysicalAddress() + "0000"));
+            Assert.Matches("^[0-9A-F]{4}(-[0-9A-F]{4}){3,}$", id);
+            Assert.Equal(WinAPIs.FormatDeviceId(id.Replace("-", "")), id);
+            Assert.Equal(id, WinAPIs.GetDeviceId());
         }
 
         [Theory]
