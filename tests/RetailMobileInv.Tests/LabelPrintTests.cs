@@ -25,7 +25,6 @@ namespace RetailMobileInv.Tests
         private readonly int qty = Printer.Instance.Qty;
         private readonly bool scannedQty = Printer.Instance.PrintScannedQty;
         private readonly bool all = Printer.Instance.PrintAll;
-        private Thread ui;
 
         public LabelPrintTests()
         {
@@ -95,7 +94,7 @@ namespace RetailMobileInv.Tests
 
         private PrintLabelForm OpenPrintLabelForm()
         {
-            ui = Ui.Run(() => new PrintLabelForm().ShowDialog());
+            Ui.Run(() => new PrintLabelForm().ShowDialog());
             return Ui.WaitFor<PrintLabelForm>();
         }
 
@@ -103,7 +102,7 @@ namespace RetailMobileInv.Tests
         public void P9_PrintAndQuickPrintInInventoryCheckPrintTheItemsLabel()
         {
             Setup();
-            InventoryCheckFormVga form = InventoryCheckTests.StartCheck(out ui);
+            InventoryCheckFormVga form = InventoryCheckTests.StartCheck(out _);
             InventoryCheckTests.Enter(form, "1001");
             Ui.WaitUntil(() => Ui.Text(form, "ItemNoTextBox") == "1001", "item found");
 
@@ -187,7 +186,7 @@ namespace RetailMobileInv.Tests
             else
                 GlobalConfig.Instance.PrinterPortName = bad;
 
-            ui = Ui.Run(() => Printer.Instance.Print(Record("1001", 1), null));
+            Thread ui = Ui.Run(() => Printer.Instance.Print(Record("1001", 1), null));
 
             Assert.StartsWith(message.Replace("{0}", bad), Ui.Answer(DialogResult.OK));
             Assert.True(ui.Join(Ui.Timeout));
@@ -250,7 +249,7 @@ namespace RetailMobileInv.Tests
         public void P9_CancelOrNoItemPrintsNothingAndQuickPrintTurnsOff()
         {
             Setup();
-            InventoryCheckFormVga form = InventoryCheckTests.StartCheck(out ui);
+            InventoryCheckFormVga form = InventoryCheckTests.StartCheck(out _);
             Ui.Click(form, "Menu", "Print...");
             PrintLabelForm print = Ui.WaitFor<PrintLabelForm>();
             Ui.Click(print, "OK");
