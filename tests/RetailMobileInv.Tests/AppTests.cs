@@ -60,7 +60,6 @@ namespace RetailMobileInv.Tests
         [Fact]
         public void P1_SecondStartExitsWhileTheFirstRuns()
         {
-            Directory.CreateDirectory("\\Application");
             using (Process first = StartExe())
             {
                 try
@@ -93,7 +92,6 @@ namespace RetailMobileInv.Tests
         public void P2_GenResourcesWritesEveryFormsTexts()
         {
             string file = "\\Application\\MelviNo\\RetailMobileInv\\RetailMobileInv.resources";
-            Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.Delete(file);
 
             App.Main(new[] { "--genResources" });

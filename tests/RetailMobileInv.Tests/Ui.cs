@@ -22,11 +22,10 @@ namespace RetailMobileInv.Tests
         public const int Timeout = 20000;
 
         /// <summary>
-        /// A fresh storage folder for the program, with the device's root folder in place.
+        /// A fresh storage folder for the program.
         /// </summary>
         public static string NewStorage()
         {
-            Directory.CreateDirectory(GlobalConfig.DefaultBaseDirName);
             string dir = Path.Combine(Path.GetTempPath(), "rmi-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             GlobalConfig.BaseDirectoryName = dir;
