@@ -95,7 +95,7 @@ namespace RetailMobile
             lock (db)
             {
                 db.ScanItemDb.DeleteSession(id, type);
-                db.SessionInfoDb.DeleteSessionInfo(id);
+                db.SessionInfoDb.DeleteSessionInfo(id, type);
             }
         }
 

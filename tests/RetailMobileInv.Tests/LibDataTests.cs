@@ -108,6 +108,8 @@ namespace RetailMobileInv.Tests
             Assert.Equal("S2:Blue Jeans", styles(db.SelectStylesContaining("8", v1, null, 10, 0)));
             Assert.Equal("S3:Green Hat", styles(db.SelectStylesContaining("8", null, new List<string> { "D3" }, 10, 0)));
             Assert.Empty(db.SelectStylesContaining("8", v1, new List<string> { "D3" }, 10, 0));
+            Assert.Equal("S1:Red Shirt,S1:Red Shirt", styles(db.SelectItemStylesContaining("red", null, null, 10, 0)));
+            Assert.Equal("S3:Green Hat", styles(db.SelectItemStylesContaining("8", null, new List<string> { "D3" }, 10, 0)));
             List<RproItem> items = new List<RproItem>();
             string which;
             Assert.True(db.SelectItemByStyle("S1", items, out which));
@@ -171,8 +173,9 @@ namespace RetailMobileInv.Tests
             Assert.Null(sessions.SelectByIdAndType("2", SessionType.Receiving));
             Assert.Equal(3, sessions.Select().Count);
 
-            sessions.DeleteSessionInfo(2);
-            Assert.Equal(new[] { 1 }, sessions.SelectByType(SessionType.PI).Select(s => s.Id));
+            sessions.DeleteSessionInfo(1, SessionType.PI);
+            Assert.Equal(new[] { 2 }, sessions.SelectByType(SessionType.PI).Select(s => s.Id));
+            Assert.NotNull(sessions.SelectByIdAndType("1", SessionType.Receiving));
         }
 
         [Fact]
@@ -243,7 +246,7 @@ namespace RetailMobileInv.Tests
         }
 
         [Fact]
-        public void L3_InitRefusesAnUpdateEntryOutsideTheFolder()
+        public void L3_InitKeepsTheLiveDatabaseForAnUpdateWithoutAFileOrWithOneOutsideTheFolder()
         {
             string db = Path.Combine(dir, "db");
             Directory.CreateDirectory(db);
@@ -256,6 +259,14 @@ namespace RetailMobileInv.Tests
             inv.Open();
 
             Assert.False(File.Exists(Path.Combine(dir, "evil.db3")));
+            Assert.Single(inv.SelectVendors());
+
+            // An update that holds no file leaves the live database as it is.
+            string empty = Path.Combine(db, "inventory-4.db3.zip");
+            using (ZipOutputStream zs = new ZipOutputStream(File.Create(empty)))
+                zs.PutNextEntry(new ZipEntry("folder/"));
+            File.SetLastWriteTime(empty, DateTime.Now.AddHours(2));
+            inv.Init(db, "inventory");
             Assert.Single(inv.SelectVendors());
         }
 

@@ -44,7 +44,7 @@ namespace RetailMobileInv.Tests
         [Fact]
         public void L4_ResourceFileReadsContinuationsAndCommentsAndWritesThemBack()
         {
-            ResourceFile rf = Read("# head\na=Hello\n World\n\nmore\n# c\nstray\nb=x\nb=y\nc= last \nd=Formula: a=b\n");
+            ResourceFile rf = Read("# head\na=Hello\n World\n\nmore\n# c\nstray\nb=x\nb=y\n c = last \nd=Formula: a=b\n");
 
             Assert.Equal("Hello\r\nWorld\r\n\r\nmore", rf["a"]);
             Assert.Equal("y", rf["b"]);

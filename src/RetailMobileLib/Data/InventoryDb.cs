@@ -547,14 +547,14 @@ namespace RetailMobileLib.Data
             String ITEMDescColls = "i.STYLE_SID,i.DESCRIPTION1,i.DESCRIPTION2";
             String dItemDescColl = "select " + ITEMDescColls;
 
-            selectItemStylesContainingCmd = new SQLiteCommand("select * from "+ dItemDescColl+" from ITEM i " 
+            selectItemStylesContainingCmd = new SQLiteCommand("select * from ("+ dItemDescColl+" from ITEM i " 
                                         + " where " 
-                                        + " i.DESC1_2 like @DESCRIPTION "
+                                        + " (i.DESC1_2 like @DESCRIPTION "
                                         + "or i.UPC like @ID "
                                         + "or i.ALU like @ID "
-                                        + "or i.ITEM_NO like @ID "
+                                        + "or i.ITEM_NO like @ID) "
                                         +"limit @LIMIT "
-                                        +"offset @OFFSET"
+                                        +"offset @OFFSET)"
                                         +" order by DESCRIPTION1, DESCRIPTION2 " ,this.connection);
             selectItemStylesContainingCmd.Parameters.Add(new SQLiteParameter("@DESCRIPTION", DbType.String));
             selectItemStylesContainingCmd.Parameters.Add(new SQLiteParameter("@ID", DbType.String));

@@ -91,9 +91,12 @@ namespace RetailMobileLib.Data
           // zip wins and creates it.
           if (zippedFile.LastWriteTime > fileInfo.LastWriteTime) { // update the sqlite file
             var filename = ExtractZipFile(zippedFile.FullName, null,  path);
-            // File.Move fails if the target exists, so the old file is deleted first.
-            File.Delete(fileInfo.FullName);
-            File.Move(Path.Combine(path, filename), fileInfo.FullName);
+            // A zip without a file leaves the live file as it is. File.Move fails if the target
+            // exists, so the old file is deleted first.
+            if (filename != null) {
+              File.Delete(fileInfo.FullName);
+              File.Move(Path.Combine(path, filename), fileInfo.FullName);
+            }
           }
         }
 
@@ -127,10 +130,11 @@ namespace RetailMobileLib.Data
     public string ExtractZipFile(string archiveFilenameIn, string password, string outFolder)
     {
       ZipFile zf = null;
+      FileStream fs = null;
 
       try
       {
-        var fs = File.OpenRead(archiveFilenameIn);
+        fs = File.OpenRead(archiveFilenameIn);
         zf = new ZipFile(fs);
         if (!string.IsNullOrEmpty(password))
         {
@@ -176,6 +180,10 @@ namespace RetailMobileLib.Data
           // With IsStreamOwner set, Close also closes the FileStream opened above.
           zf.IsStreamOwner = true; // Makes close also shut the underlying stream
           zf.Close(); // Ensure we release resources
+        }
+        else if (fs != null)
+        {
+          fs.Close(); // the archive could not be read
         }
       }
     }
@@ -429,6 +437,7 @@ namespace RetailMobileLib.Data
       if (selectLastInsertRowIdCmd != null) selectLastInsertRowIdCmd.Dispose();
       selectLastInsertRowIdCmd = null;
       SqLiteCommands.ForEach(c => { if (c != null) c.Dispose(); });
+      SqLiteCommands.Clear();
     }
 
     /// <summary>

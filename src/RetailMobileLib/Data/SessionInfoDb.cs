@@ -182,8 +182,9 @@ namespace RetailMobileLib.Data
             // setup commands
             deleteSessionInfoCmd = new SQLiteCommand
                         (
-                        "delete from SESSION_INFO2 where ID = @ID", connection);
+                        "delete from SESSION_INFO2 where ID = @ID and TYPE = @TYPE", connection);
             deleteSessionInfoCmd.Parameters.Add(new SQLiteParameter("@ID", System.Data.DbType.Int32));
+            deleteSessionInfoCmd.Parameters.Add(new SQLiteParameter("@TYPE", System.Data.DbType.Int32));
             SqLiteCommands.Add(deleteSessionInfoCmd);
         }
 
@@ -239,10 +240,12 @@ namespace RetailMobileLib.Data
         /// Delete one.
         /// </summary>
         /// <param name="id"></param>
-        public void DeleteSessionInfo(int id)
+        /// <param name="type"></param>
+        public void DeleteSessionInfo(int id, SessionType type)
         {
             // Runs inside the base's current transaction, like the upsert.
             deleteSessionInfoCmd.Parameters["@ID"].Value = id;
+            deleteSessionInfoCmd.Parameters["@TYPE"].Value = (int)type;
             deleteSessionInfoCmd.Transaction = transaction;
             deleteSessionInfoCmd.ExecuteNonQuery();
         }
@@ -255,7 +258,7 @@ namespace RetailMobileLib.Data
             List<SessionInfo> list = new List<SessionInfo>();
             string cmdText = selectCmdPrefix;
 
-            SQLiteCommand command = new SQLiteCommand(cmdText, connection);
+            using (SQLiteCommand command = new SQLiteCommand(cmdText, connection))
             using (SQLiteDataReader reader = command.ExecuteReader())
             {
                 if (reader.HasRows)
@@ -275,7 +278,7 @@ namespace RetailMobileLib.Data
             // The type is appended as an integer literal, giving for example AND TYPE = 2.
             cmdText += "AND TYPE = " + (int)sessionType;
 
-            SQLiteCommand command = new SQLiteCommand(cmdText, connection);
+            using (SQLiteCommand command = new SQLiteCommand(cmdText, connection))
             using (SQLiteDataReader reader = command.ExecuteReader())
             {
                 if (reader.HasRows)
@@ -297,16 +300,18 @@ namespace RetailMobileLib.Data
             // most the first match is read, and null is returned when none matches.
             cmdText += "AND ID = @ID AND TYPE = " + (int)sessionType;
 
-            SQLiteCommand command = new SQLiteCommand(cmdText, connection);
-            command.Parameters.Add(new SQLiteParameter("@ID", System.Data.DbType.String));
-            command.Parameters["@ID"].Value = id;
-            using (SQLiteDataReader reader = command.ExecuteReader(System.Data.CommandBehavior.SingleRow))
+            using (SQLiteCommand command = new SQLiteCommand(cmdText, connection))
             {
-                if (reader.HasRows)
-                    while (reader.Read())
-                    {
-                        return ReadSessionInfo(reader);
-                    }
+                command.Parameters.Add(new SQLiteParameter("@ID", System.Data.DbType.String));
+                command.Parameters["@ID"].Value = id;
+                using (SQLiteDataReader reader = command.ExecuteReader(System.Data.CommandBehavior.SingleRow))
+                {
+                    if (reader.HasRows)
+                        while (reader.Read())
+                        {
+                            return ReadSessionInfo(reader);
+                        }
+                }
             }
             return null;
         }

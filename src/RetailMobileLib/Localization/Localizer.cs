@@ -217,10 +217,10 @@ namespace RetailMobileLib.Localization {
 
                 // Handle lists of components in a form
                 if (containerComponentsProp != null) {
-                    // Looks for a field named "Components" on the object, public or not, and then
-                    // reads that container's items through the reflected Container.Components
-                    // property.
-                    FieldInfo containerInfo = cType.GetField("Components", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+                    // Looks for the designer's field named "components" on the object, public or
+                    // not, and then reads that container's items through the reflected
+                    // Container.Components property.
+                    FieldInfo containerInfo = cType.GetField("components", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
                     if (containerInfo != null) {
                         Container container = (Container)containerInfo.GetValue(c);
                         if (container != null) {

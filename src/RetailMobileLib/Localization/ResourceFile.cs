@@ -80,7 +80,7 @@ namespace RetailMobileLib.Localization
                         Remove(key);
                         Add(key, value.ToString().Trim());
                     }
-                    key = fields[0];
+                    key = current;
                     value.Length = 0;
                     value.Append(fields[1].Trim());
                 }

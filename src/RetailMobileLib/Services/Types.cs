@@ -132,7 +132,7 @@ namespace RetailMobileLib.Services
         public static string ITEM_DESC1 = "Item/Desc1";
         public static string ITEM_DESC2 = "Item/Desc2";
         public static string ITEM_DESC3 = "Item/Desc3";
-        public static string ITEM_DESC4 = "Item/Item4";
+        public static string ITEM_DESC4 = "Item/Desc4";
         public static string ITEM_ITEMNO = "Item/ItemNo";
         public static string ITEM_ORIGPRICE = "Item/OrigPrice";
         public static string ITEM_PRICE = "Item/Price";

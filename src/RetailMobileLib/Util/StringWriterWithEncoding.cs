@@ -54,7 +54,7 @@ namespace RetailMobileLib.Util
 
         public override Encoding Encoding
         {
-            get { return this._encoding; }
+            get { return this._encoding ?? base.Encoding; }
         }
     }
 }
