@@ -101,6 +101,7 @@ namespace RetailMobile {
             gc.ItemLookupOrder = configForm.ItemLookupOrder;
             gc.TrimItemNoLeadingZeros = configForm.TrimItemNoLeadingZeros;
             gc.TrimAluLeadingZeros = configForm.TrimAluLeadingZeros;
+            gc.UseRetailMobileWebService = configForm.UseRetailMobileWebService;
 
             SaveServerSettingsToGlobalConfig();
 
@@ -128,6 +129,7 @@ namespace RetailMobile {
             // Both paths add the app's fixed subdirectory to the chosen card name.
             String oldDir = oldName + "\\MelviNo\\RetailMobileInv";
             String newDir = newName + "\\MelviNo\\RetailMobileInv";
+            bool copied = true;
 
             if (string.Equals(oldDir, newDir)) {
                 // If the location is unchanged, the settings are written at once, with no copy and
@@ -141,12 +143,15 @@ namespace RetailMobile {
                 newDirInfo.Create();
 
                 // Yes empties the target (except Barcode.ico and Languages), copies the old data
-                // into it and saves the config. No reloads the config from file, which drops the
-                // changes made above.
+                // into it and saves the config; a failed copy goes back to the old location. No
+                // reloads the config from file, which drops the changes made above.
                 if (Messages.NoYesQuestion("0462", new object[0]) == DialogResult.Yes) {
                     // delete all contents on destination drive
                     DeleteFileEntries(newDir);
-                    CopyData(oldDir, newDir);
+                    copied = CopyData(oldDir, newDir);
+                    if (!copied) {
+                        GlobalConfig.StorageLocationName = oldName;
+                    }
                     GlobalConfig.WriteToFile();
                 } else {
                     GlobalConfig.ReadFromFile();
@@ -162,8 +167,8 @@ namespace RetailMobile {
 
                 Inventory.Instance.ReloadInventory();
 
-                // delete directory?
-                if (Messages.NoYesQuestion("0463", new object[0]) == DialogResult.Yes) {
+                // delete directory? Not after a failed copy, which left the data there.
+                if (copied && Messages.NoYesQuestion("0463", new object[0]) == DialogResult.Yes) {
                     // A failure while emptying the old location is ignored, so the dialog still
                     // closes.
                     try {
@@ -181,15 +186,17 @@ namespace RetailMobile {
         }
 
         /// <summary>
-        /// Any copy error shows message 0464 and stops the copy, so the target may hold only part
-        /// of the data.
+        /// Any copy error shows message 0464, stops the copy and returns false, so the target may
+        /// hold only part of the data.
         /// </summary>
-        protected void CopyData(string src, string dest) {
+        protected bool CopyData(string src, string dest) {
             try {
                 CopyDirectory(new DirectoryInfo(src), new DirectoryInfo(dest), true);
             } catch (Exception) {
                 Messages.OKExclamation("0464");
+                return false;
             }
+            return true;
         }
 
         public void ConfigForm_Load(object sender, EventArgs e) {

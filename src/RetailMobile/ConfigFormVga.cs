@@ -856,6 +856,10 @@ namespace RetailMobile
 
 		public string UseStorageCardName {
 			get {
+				// With no root folder chosen, the location stays as it is.
+				if(UseStorageCardComboBox.SelectedItem == null) {
+					return GlobalConfig.Instance.UseStorageCardName;
+				}
 				return ((ComboBoxItem<String,String>)UseStorageCardComboBox.SelectedItem).Value;
 			}
 			set {

@@ -492,9 +492,9 @@ namespace RetailMobile {
 
 			Directory.CreateDirectory(BaseDirectoryName);
 
-            StreamWriter sw = new StreamWriter(ConfigFilePath);
-            s.Serialize(sw, gConfig);
-            sw.Close();
+            using (StreamWriter sw = new StreamWriter(ConfigFilePath)) {
+                s.Serialize(sw, gConfig);
+            }
         }
     }
 }

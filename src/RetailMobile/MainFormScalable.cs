@@ -39,8 +39,9 @@ namespace RetailMobile
 			Icon icon = null;
 			try
 			{
-				icon = new System.Drawing.Icon(new FileStream
-					(@"\Windows\Barcode.ico", FileMode.Open));
+				using(FileStream iconStream = new FileStream
+					(@"\Windows\Barcode.ico", FileMode.Open))
+					icon = new System.Drawing.Icon(iconStream);
 			}
 			catch(Exception ex)
 			{
@@ -71,6 +72,10 @@ namespace RetailMobile
 
 		protected override void Dispose( bool disposing )
 		{
+			if(disposing && notifyIcon != null)
+			{
+				notifyIcon.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 		#region Windows Form Designer generated code

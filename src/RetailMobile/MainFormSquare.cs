@@ -35,7 +35,8 @@ namespace RetailMobile
 
             try
             {
-                formIcon = new System.Drawing.Icon(new System.IO.FileStream(@"\Windows\Barcode.ico", System.IO.FileMode.Open));
+                using (System.IO.FileStream iconStream = new System.IO.FileStream(@"\Windows\Barcode.ico", System.IO.FileMode.Open))
+                    formIcon = new System.Drawing.Icon(iconStream);
             }
             catch (Exception e)
             {
@@ -65,6 +66,10 @@ namespace RetailMobile
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && this.notifyIcon != null)
+            {
+                this.notifyIcon.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -170,7 +170,7 @@ namespace RetailMobile
                 if (value == -1)
                 {
                     SpecifiedQuantityRadioButton.Checked = false;
-                    SpecifiedQuantityUpDown.Value = 0;
+                    SpecifiedQuantityUpDown.Value = SpecifiedQuantityUpDown.Minimum;
                 }
                 else
                 {

@@ -2,7 +2,7 @@
  * Holds the progress of a physical count loop, namely its range, position, text and abort request,
  * so that a progress window can be attached or detached at any time. Each update is stored under
  * lockObj and then passed on to the window if one is attached. When a window is attached through
- * the property setter, the stored range and text are replayed to it. If an abort was already
+ * the property setter, the stored range, position and text are replayed to it. If an abort was already
  * requested, the window is aborted instead. The count loop polls IsAborting, and another thread
  * can set the flag through Abort.
  */
@@ -48,9 +48,10 @@ namespace RetailMobile {
                         if (progressWindow != null)
                             ProgressWindow.Abort();
                     } else {
-                        // Replays the stored range and text, so a window attached in the middle of
-                        // a count shows the current step instead of starting empty.
+                        // Replays the stored range, position and text, so a window attached in the
+                        // middle of a count shows the current step instead of starting empty.
                         SetRange(min,max);
+                        StepTo(val);
                         SetText(text);
                     }
                 }

@@ -265,7 +265,7 @@ namespace RetailMobile
 			// AttribLabel
 			// 
 			this.AttribLabel.Font = new System.Drawing.Font("Tahoma", 6F, System.Drawing.FontStyle.Regular);
-			this.AttribLabel.Location = new System.Drawing.Point(56, 91);
+			this.AttribLabel.Location = new System.Drawing.Point(3, 91);
 			this.AttribLabel.Name = "AttribLabel";
 			this.AttribLabel.Size = new System.Drawing.Size(32, 16);
 			this.AttribLabel.Text = "Attrib";
@@ -353,7 +353,7 @@ namespace RetailMobile
 			// SizeLabel
 			// 
 			this.SizeLabel.Font = new System.Drawing.Font("Tahoma", 6F, System.Drawing.FontStyle.Regular);
-			this.SizeLabel.Location = new System.Drawing.Point(3, 91);
+			this.SizeLabel.Location = new System.Drawing.Point(56, 91);
 			this.SizeLabel.Name = "SizeLabel";
 			this.SizeLabel.Size = new System.Drawing.Size(32, 16);
 			this.SizeLabel.Text = "Size";

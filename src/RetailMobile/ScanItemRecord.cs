@@ -127,9 +127,9 @@ namespace RetailMobile
 			ScanItemRecord sirY = (ScanItemRecord) y;
 
 			// Sorts on the id chosen by the current lookup order, so the ordering changes if that
-			// setting changes between calls. Ties fall to an ordinal serial-number comparison,
-			// where a null serial sorts first.
-			int iResult = sirX.Id.CompareTo(sirY.Id);
+			// setting changes between calls; a null id sorts first. Ties fall to an ordinal
+			// serial-number comparison, where a null serial sorts first.
+			int iResult = String.Compare(sirX.Id, sirY.Id);
 
 			if (iResult == 0)
 			{

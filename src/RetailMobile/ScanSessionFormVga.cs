@@ -65,6 +65,10 @@ namespace RetailMobile
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && this.components != null)
+            {
+                this.components.Dispose();
+            }
             base.Dispose(disposing);
         }
 

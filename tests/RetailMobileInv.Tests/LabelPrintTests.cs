@@ -229,6 +229,8 @@ namespace RetailMobileInv.Tests
             Assert.Equal(5m, Ui.Get(form, () => Ui.Find<NumericUpDown>(form, "SpecifiedQuantityUpDown").Value));
             Assert.True(Ui.Get(form, () => Ui.Find<RadioButton>(form, "ScannedQuantityRadioButton").Checked));
             Assert.True(Ui.Get(form, () => Ui.Find<RadioButton>(form, "AllRadioButton").Checked));
+            Ui.Do(form, () => form.SpecifiedQuantity = -1);
+            Assert.Equal(-1, Ui.Get(form, () => form.SpecifiedQuantity));
 
             Ui.Do(form, () =>
             {

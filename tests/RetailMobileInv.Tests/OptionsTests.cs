@@ -105,6 +105,7 @@ namespace RetailMobileInv.Tests
             options = OpenOptions(main, "LookupTab");
             Assert.Equal("127.0.0.1|" + port + "|120000|25000|" + lookupOrder + "|French (France)|\\Application|"
                 + WinAPIs.GetDeviceId() + "|True|True", Shown(options));
+            Assert.True(GlobalConfig.Instance.UseRetailMobileWebService);
             Ui.Click(options, "Cancel");
             Ui.WaitClosed(options);
             Close(main, ui);
@@ -168,7 +169,8 @@ namespace RetailMobileInv.Tests
             Directory.CreateDirectory("\\" + root);
             try
             {
-                ConfigFormVga options = OpenOptions(StartToMainMenu(), "DataTab");
+                MainFormScalable main = StartToMainMenu();
+                ConfigFormVga options = OpenOptions(main, "DataTab");
                 Set(options, "UseStorageCardComboBox", "\\" + root);
                 Ui.Click(options, "OK");
                 Assert.Equal("Copy this device's data to the new storage location? Data already there will be replaced.", Ui.Answer(DialogResult.Yes));
@@ -179,6 +181,13 @@ namespace RetailMobileInv.Tests
                 Assert.Equal("\\" + root, GlobalConfig.StorageLocationName);
                 Assert.Contains("<UseStorageCardName>\\" + root + "</UseStorageCardName>", File.ReadAllText(moved + "/config.xml"));
                 Assert.StartsWith("\\" + root, Database2.Instance().SessionInfoDb.FileName);
+
+                // A location below a root folder, which the list does not hold, stays as it is.
+                GlobalConfig.StorageLocationName = "\\" + root + "\\Card";
+                options = OpenOptions(main, "DataTab");
+                Ui.Click(options, "OK");
+                Ui.WaitClosed(options);
+                Assert.Equal("\\" + root + "\\Card", GlobalConfig.StorageLocationName);
             }
             finally
             {

@@ -71,6 +71,7 @@ namespace RetailMobileInv.Tests
         [InlineData("ScanItemRecordDesc1Comparer", 0, "c a b")]
         [InlineData("ScanItemRecord", 0, "b c a")]
         [InlineData("ScanItemRecord", 4, "c b a")]
+        [InlineData("ScanItemRecord", -1, "b c a")]
         public void L14_ComparersSortByTheirFieldThenBySerialNumber(string comparer, int order, string expected)
         {
             GlobalConfig.Instance.ItemLookupOrder = order;
