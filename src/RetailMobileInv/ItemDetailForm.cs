@@ -220,7 +220,7 @@ namespace RetailMobileInv
                 }
             }
             else
-                IsQuickPrintOn = false;
+                PrintLabel();
         }
 
         public void PrintLabel()

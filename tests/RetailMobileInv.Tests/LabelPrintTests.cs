@@ -123,6 +123,16 @@ namespace RetailMobileInv.Tests
             Assert.Equal(Label("2001", "Field Watch", "Quartz", "Black", "", "0040000000019", 89m), Labels(2)[1]);
             Ui.Click(form, "Back");
             Ui.WaitClosed(form);
+
+            // The item detail's Print, with Quick Print on, prints without the dialog.
+            Ui.Run(() => new ItemDetailForm { RproItem = Inventory.Instance.FindItem("2001").Single() }.ShowDialog());
+            ItemDetailForm detail = Ui.WaitFor<ItemDetailForm>();
+            detail.BeginInvoke(new MethodInvoker(() => detail.PrintQuickPrintMenu_Click(null, null)));
+            print = Ui.WaitFor<PrintLabelForm>();
+            Ui.Click(print, "OK");
+            Ui.WaitClosed(print);
+            detail.BeginInvoke(new MethodInvoker(() => detail.PrintPrintMenu_Click(null, null)));
+            Assert.Equal(Label("2001", "Field Watch", "Quartz", "Black", "", "0040000000019", 89m), Labels(3)[2]);
         }
 
         [Theory]
