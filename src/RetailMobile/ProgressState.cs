@@ -2,9 +2,9 @@
  * Holds the progress of a physical count loop, namely its range, position, text and abort request,
  * so that a progress window can be attached or detached at any time. Each update is stored under
  * lockObj and then passed on to the window if one is attached. When a window is attached through
- * the property setter, the stored range, position and text are replayed to it. If an abort was already
- * requested, the window is aborted instead. The count loop polls IsAborting, and another thread
- * can set the flag through Abort.
+ * the property setter, the stored range, position and text are replayed to it. If an abort was
+ * already requested, the window is aborted instead. The count loop polls IsAborting, and another
+ * thread can set the flag through Abort.
  */
 using System.Threading;
 
