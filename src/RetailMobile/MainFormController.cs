@@ -57,6 +57,7 @@ namespace RetailMobile
             Notifications = new List<Notification>();
             
             System.Drawing.Rectangle screenRect = Screen.PrimaryScreen.Bounds;
+            ((Form)mainForm).Dispose();
 
             // The layout depends on the screen shape: a 240 by 240 screen gets the square form,
             // and a 240 by 320 screen gets the scalable one.
