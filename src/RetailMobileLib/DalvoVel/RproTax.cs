@@ -119,10 +119,8 @@ namespace RetailMobileLib.DalvoVel
 
         public static RproTax fromCsv(string[] vals)
         {
-            RproTax ret = new RproTax(vals[0], vals[1], vals[2], vals[3], vals[4], vals[5], vals[6]
+            return new RproTax(vals[0], vals[1], vals[2], vals[3], vals[4], vals[5], vals[6]
                 , vals[7], vals[8], vals[9], vals[10], vals[11], vals[12]);
-
-            return ret;
         }
 
         public string toCsv()
@@ -141,7 +139,7 @@ namespace RetailMobileLib.DalvoVel
             if( "1".Equals(Luxury) )
             {
                 //case for 0 member but qty is passed because we don't know the qty  ;(
-                decimal amount = Convert.ToDecimal("0".Equals(LevelType) ? price : qty);
+                decimal amount = "0".Equals(LevelType) ? price : qty;
                 
                 if( !"-1".Equals(level3) && amount > Convert.ToDecimal(level3))
                     taxPerc = Convert.ToDecimal(TaxPerc3);
@@ -162,7 +160,7 @@ namespace RetailMobileLib.DalvoVel
             if( "1".Equals(Luxury) )
             {
                 //case for 0 member but qty is passed because we don't know the qty  ;(
-                decimal amount = Convert.ToDecimal("0".Equals(LevelType) ? price : qty);
+                decimal amount = "0".Equals(LevelType) ? price : qty;
                 
                 if( !"-1".Equals(level3) && amount > Convert.ToDecimal(level3))
                     taxPerc = Convert.ToDecimal(TaxPerc3);

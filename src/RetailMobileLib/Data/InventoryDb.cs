@@ -45,7 +45,7 @@ namespace RetailMobileLib.Data
         protected SQLiteCommand selectStores;
         protected SQLiteCommand insertVendAluCmd;
         protected SQLiteCommand insertVendUpcCmd;
-        protected SQLiteCommand insertInsertNoCmd;
+        protected SQLiteCommand insertSerialNoCmd;
         #endregion
 
         #region Constructors
@@ -1819,7 +1819,7 @@ namespace RetailMobileLib.Data
         /// </summary>
         protected void CreateSelectTaxCmds()
         {
-            String selectRecsdByIdQuery = "select "
+            String selectTaxByIdQuery = "select "
                 + " TAX_ID"
                 + ", TAX_NAME"
                 + ", REFERENCE"
@@ -1835,7 +1835,7 @@ namespace RetailMobileLib.Data
                 + ", TAX_PERC3"
                 + " from TAX "
                 + " where TAX_ID = @TAX_ID";
-            selectTaxByIdCmd = new SQLiteCommand(selectRecsdByIdQuery, this.connection);
+            selectTaxByIdCmd = new SQLiteCommand(selectTaxByIdQuery, this.connection);
             selectTaxByIdCmd.Parameters.Add(new SQLiteParameter("@TAX_ID", DbType.String));
             SqLiteCommands.Add(selectTaxByIdCmd);
 
@@ -2250,16 +2250,16 @@ namespace RetailMobileLib.Data
         }
 
         /// <summary>
-        /// Create the InsertNo insert command.
+        /// Create the SerialNo insert command.
         /// </summary>
         protected void CreateInsertSerialNoCmd()
         {
-            insertInsertNoCmd = new SQLiteCommand("insert into SERIAL_NO (" +
+            insertSerialNoCmd = new SQLiteCommand("insert into SERIAL_NO (" +
                               "SERIAL_NO,ITEM_SID" +
                               ") values (@SERIAL_NO,@ITEM_SID)", connection);
-            insertInsertNoCmd.Parameters.Add(new SQLiteParameter("@SERIAL_NO", DbType.String));
-            insertInsertNoCmd.Parameters.Add(new SQLiteParameter("@ITEM_SID", DbType.String));
-            SqLiteCommands.Add(insertInsertNoCmd);
+            insertSerialNoCmd.Parameters.Add(new SQLiteParameter("@SERIAL_NO", DbType.String));
+            insertSerialNoCmd.Parameters.Add(new SQLiteParameter("@ITEM_SID", DbType.String));
+            SqLiteCommands.Add(insertSerialNoCmd);
         }
 
         /// <summary>
@@ -2269,10 +2269,10 @@ namespace RetailMobileLib.Data
         /// <param name="itemSid"></param>
         public void InsertSerialNo(String serialNo, String itemSid)
         {
-            insertInsertNoCmd.Parameters["@SERIAL_NO"].Value = serialNo;
-            insertInsertNoCmd.Parameters["@ITEM_SID"].Value = itemSid;
-            insertInsertNoCmd.Transaction = transaction;
-            insertInsertNoCmd.ExecuteNonQuery();
+            insertSerialNoCmd.Parameters["@SERIAL_NO"].Value = serialNo;
+            insertSerialNoCmd.Parameters["@ITEM_SID"].Value = itemSid;
+            insertSerialNoCmd.Transaction = transaction;
+            insertSerialNoCmd.ExecuteNonQuery();
         }
 
         /// <summary>

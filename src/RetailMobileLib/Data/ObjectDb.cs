@@ -401,8 +401,7 @@ namespace RetailMobileLib.Data
       // GetOrdinal throws for an unknown column; this overload and the integer readers also throw
       // on a NULL value.
       var ordinal = r.GetOrdinal(colName);
-      var result = r.GetDateTime(ordinal);
-      return result;
+      return r.GetDateTime(ordinal);
     }
     public DateTime GetDateTime(DbDataReader r, string colName, DateTime defValue)
     {

@@ -415,15 +415,15 @@ namespace RetailMobileLib.Data
             return next;
         }
 
-        public int NextSeqNo(SessionType session, int min, int max)
+        public int NextSeqNo(SessionType sessionType, int min, int max)
         {
-            int next = PeekSeqNo(session, min, max);
+            int next = PeekSeqNo(sessionType, min, max);
             int value = next + 1;
             // Wraps after max: with min 1 and max 999, a stored 999 is returned and 1 is written
             // back, so the counter cycles through the range.
             if (value > max)
                 value = min;
-            SetSeqNo(session, value);
+            SetSeqNo(sessionType, value);
             return next;
         }
         #endregion

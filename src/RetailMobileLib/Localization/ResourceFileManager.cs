@@ -54,13 +54,13 @@ namespace RetailMobileLib.Localization
             return null;
         }
 
-        protected static void ReadResourceFile(ResourceFile relResourcePath, CultureInfo cultureInfo)
+        protected static void ReadResourceFile(ResourceFile resourceFile, CultureInfo cultureInfo)
         {
             // Clearing first means entries from a previous culture do not linger when a file is
             // re-read.
-            relResourcePath.Clear();
+            resourceFile.Clear();
             var sPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
-            string defaultPath = Path.Combine(sPath, relResourcePath.FilePath);
+            string defaultPath = Path.Combine(sPath, resourceFile.FilePath);
             string resFile1 = defaultPath + "." + cultureInfo.Name;
             // For FilePath Messages.txt and culture de-AT, this reads Messages.txt, then
             // Messages.txt.de, then Messages.txt.de-AT from the assembly's directory. A missing
@@ -70,7 +70,7 @@ namespace RetailMobileLib.Localization
             {
                 using (StreamReader sr = new StreamReader(defaultPath, Encoding.UTF8))
                 {
-                    relResourcePath.Read(sr);
+                    resourceFile.Read(sr);
                 }
             }
 
@@ -78,14 +78,14 @@ namespace RetailMobileLib.Localization
             {
                 using (StreamReader sr = new StreamReader(resFile2, Encoding.UTF8))
                 {
-                    relResourcePath.Read(sr);
+                    resourceFile.Read(sr);
                 }
             }
             if (File.Exists(resFile1))
             {
                 using (StreamReader sr = new StreamReader(resFile1, Encoding.UTF8))
                 {
-                    relResourcePath.Read(sr);
+                    resourceFile.Read(sr);
                 }
             }
         }

@@ -237,16 +237,15 @@ namespace RetailMobileLib.Util
 
             public string FormatString(object arg, char f, string customFormat)
             {
-                decimal arg2 = Convert.ToDecimal(arg, CultureInfo.InvariantCulture);
+                decimal amount = Convert.ToDecimal(arg, CultureInfo.InvariantCulture);
 
-                if (arg2 < 0)
-                    return string.Format("{0:" + f + customFormat + "}", arg2);
+                if (amount < 0)
+                    return string.Format("{0:" + f + customFormat + "}", amount);
 
-                decimal arg3 = -1;
-                string lunchBox = string.Format("{0:" + f + customFormat + "}", arg3);
-                int customFormatLength = lunchBox.Length - lunchBox.IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
+                string formattedSample = string.Format("{0:" + f + customFormat + "}", -1m);
+                int customFormatLength = formattedSample.Length - formattedSample.IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 
-                string result = string.Format("{0:" + f + customFormat + "}", arg2);
+                string result = string.Format("{0:" + f + customFormat + "}", amount);
                 int oldLength = result.Length - result.IndexOf(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
                 int lengthDifference = customFormatLength - oldLength;
 

@@ -117,8 +117,7 @@ namespace RetailMobileLib.Util
 					if (digit < 0 || digit > 9) return null;
 					// Even table rows give the digit itself and odd rows give three times the
 					// digit. For "004210000526" the sum is 4+6+1+15+2+18 = 46.
-					int sum = upcPartialChecksumDigit[i][digit];
-					checkSum += sum;
+					checkSum += upcPartialChecksumDigit[i][digit];
 				}
 				char lastChar = '0';
 				checkSum %= 10;
