@@ -135,15 +135,15 @@ namespace RetailMobile
                     }
 
                     // Read data from the temp file
-                    GlobalConfig finfo = GlobalConfig.ReadFromFile(tempLocalFile);
-                    if (finfo == null) return;
+                    GlobalConfig downloadedConfig = GlobalConfig.ReadFromFile(tempLocalFile);
+                    if (downloadedConfig == null) return;
 
                     // Execute the settings
-                    if (!finfo.UseStorageCardName.Equals(GlobalConfig.DefaultStorageLocationName)) {
-                        GlobalConfig.StorageLocationName = finfo.UseStorageCardName;
+                    if (!downloadedConfig.UseStorageCardName.Equals(GlobalConfig.DefaultStorageLocationName)) {
+                        GlobalConfig.StorageLocationName = downloadedConfig.UseStorageCardName;
                     }
 
-                    GlobalConfig.Instance = finfo;
+                    GlobalConfig.Instance = downloadedConfig;
                     GlobalConfig.WriteToFile();
                     File.Delete(tempLocalFile);
                 }

@@ -115,9 +115,7 @@ namespace RetailMobile {
             }
             #region Storage card selection
 
-            String newName = null;
-
-            newName = configForm.UseStorageCardName;
+            String newName = configForm.UseStorageCardName;
 
             String oldName = gc.UseStorageCardName;
             // A null card name means the default base directory, so a first change is compared
@@ -145,7 +143,7 @@ namespace RetailMobile {
                 // Yes empties the target (except Barcode.ico and Languages), copies the old data
                 // into it and saves the config; a failed copy goes back to the old location. No
                 // reloads the config from file, which drops the changes made above.
-                if (Messages.NoYesQuestion("0462", new object[0]) == DialogResult.Yes) {
+                if (Messages.NoYesQuestion("0462") == DialogResult.Yes) {
                     // delete all contents on destination drive
                     DeleteFileEntries(newDir);
                     copied = CopyData(oldDir, newDir);
@@ -168,7 +166,7 @@ namespace RetailMobile {
                 Inventory.Instance.ReloadInventory();
 
                 // delete directory? Not after a failed copy, which left the data there.
-                if (copied && Messages.NoYesQuestion("0463", new object[0]) == DialogResult.Yes) {
+                if (copied && Messages.NoYesQuestion("0463") == DialogResult.Yes) {
                     // A failure while emptying the old location is ignored, so the dialog still
                     // closes.
                     try {
@@ -241,7 +239,7 @@ namespace RetailMobile {
         }
 
         public void ClearInventory(object sender, EventArgs e) {
-            if (Messages.YesNoQuestion("0308", new object[0]) == DialogResult.Yes) {
+            if (Messages.YesNoQuestion("0308") == DialogResult.Yes) {
                 Inventory.Instance.ClearInventory();
                 Messages.OKInformation("0503");
             }

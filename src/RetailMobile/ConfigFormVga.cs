@@ -1370,9 +1370,9 @@ namespace RetailMobile
 		private void RetailMobileServiceTestButton_Click( Object sender, EventArgs e ) {
 			try {
 				String url = "http://" + GetHostName() + ":" + Convert.ToInt32(RetailMobileServicePortTextBox.Text) + "/ping";
-				System.Net.HttpWebResponse response = HttpUtil.Get(url, new string[0]);
+				System.Net.HttpWebResponse response = HttpUtil.Get(url);
 				using(response) {
-					if((int) response.StatusCode == 200) {
+					if(response.StatusCode == System.Net.HttpStatusCode.OK) {
 						Messages.OKInformation("0479");
 					}
 					else {

@@ -157,7 +157,7 @@ namespace RetailMobile
 
         public void ItemNoKeyPress_Event(Object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar != 13) || this.inventoryCheckForm.ItemNo == null || this.inventoryCheckForm.ItemNo.Equals(""))
+            if ((e.KeyChar != (char)Keys.Enter) || this.inventoryCheckForm.ItemNo == null || this.inventoryCheckForm.ItemNo.Equals(""))
             {
                 return;
             }
@@ -167,7 +167,7 @@ namespace RetailMobile
 
         public void ALUKeyPress_Event(Object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar != 13) || this.inventoryCheckForm.ALU == null || this.inventoryCheckForm.ALU.Equals(""))
+            if ((e.KeyChar != (char)Keys.Enter) || this.inventoryCheckForm.ALU == null || this.inventoryCheckForm.ALU.Equals(""))
             {
                 return;
             }
@@ -177,7 +177,7 @@ namespace RetailMobile
 
         public void UPCKeyPress_Event(Object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar != 13) || this.inventoryCheckForm.UPC == null || this.inventoryCheckForm.UPC.Equals(""))
+            if ((e.KeyChar != (char)Keys.Enter) || this.inventoryCheckForm.UPC == null || this.inventoryCheckForm.UPC.Equals(""))
             {
                 return;
             }

@@ -89,7 +89,7 @@ namespace RetailMobile
 		}
         #endregion
 
-        #region StepGenerated Code
+        #region Windows Form Designer generated code
         private void InitializeComponent() {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InventoryCheckFormVga));
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
@@ -710,7 +710,7 @@ namespace RetailMobile
 
         private void InventoryCheckFormVga_Closing(object sender, CancelEventArgs e)
         {
-            if (((System.Windows.Forms.Form)this).Parent != null) { }
+            if (this.Parent != null) { }
         }
 
         private void BackMenu_Click(object sender, EventArgs e)

@@ -216,10 +216,10 @@ namespace RetailMobile
             this.Menu = this.MainMenu;
             this.Name = "MainFormSquare";
             this.Text = "Retail Mobile Inventory";
-            this.Deactivate += new System.EventHandler(this.MainFormScalable_Deactivate);
+            this.Deactivate += new System.EventHandler(this.MainFormSquare_Deactivate);
             this.Load += new System.EventHandler(this.Form1_Load);
-            this.Activated += new System.EventHandler(this.MainFormScalable_Activated);
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.MainFormScalable_Closing);
+            this.Activated += new System.EventHandler(this.MainFormSquare_Activated);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.MainFormSquare_Closing);
             this.ResumeLayout(false);
 
         }
@@ -305,12 +305,12 @@ namespace RetailMobile
             mainFormController.LicenseMenu_Click(sender, e);
         }
 
-        private void MainFormScalable_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void MainFormSquare_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             mainFormController.Close();
         }
 
-        private void MainFormScalable_Deactivate(object sender, EventArgs e)
+        private void MainFormSquare_Deactivate(object sender, EventArgs e)
         {
             if (isActive == true)
             {
@@ -319,7 +319,7 @@ namespace RetailMobile
             }
         }
 
-        private void MainFormScalable_Activated(object sender, EventArgs e)
+        private void MainFormSquare_Activated(object sender, EventArgs e)
         {
             if (isActive == false)
             {

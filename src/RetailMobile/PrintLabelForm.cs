@@ -216,7 +216,7 @@ namespace RetailMobile
             }
 
             // Clamped to the up-down's Minimum of 1, so a stored Qty of 0 or less shows as 1.
-            SpecifiedQuantityUpDown.Value = (decimal)(printer.Qty < 1 ? 1 : printer.Qty);
+            SpecifiedQuantityUpDown.Value = printer.Qty < 1 ? 1 : printer.Qty;
 
             // Only the scanned button is set here; when PrintScannedQty is false, the designer
             // default leaves the fixed-count button checked.
@@ -226,9 +226,9 @@ namespace RetailMobile
             // The names are sorted as strings, so "COM10" lists before "COM2".
             Array.Sort(ports);
 
-            foreach (string port1 in ports)
+            foreach (string portName in ports)
             {
-                SerialPortNamesComboBox.Items.Add(port1);
+                SerialPortNamesComboBox.Items.Add(portName);
             }
 
             // With no ports, the combo stays empty and has no selection.

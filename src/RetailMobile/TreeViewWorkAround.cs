@@ -25,7 +25,7 @@ namespace RetailMobile
             // Hook the left mouse button up message (WM_LBUTTONUP).
             if (handleMouseUp)
                 WndProcHooker.HookWndProc(this, new WndProcHooker.WndProcCallback(
-                        WM_LButtonDown_Handler), 0x0202u);
+                        WM_LButtonUp_Handler), 0x0202u);
         }
 
         // override the OnMouseUp, just so we can cancel it
@@ -37,7 +37,7 @@ namespace RetailMobile
                 base.OnMouseUp(e);
         }
 
-        protected int WM_LButtonDown_Handler(IntPtr hwnd, uint msg,
+        protected int WM_LButtonUp_Handler(IntPtr hwnd, uint msg,
                 uint wParam, int lParam, ref bool handled)
         {
             // somewhat crude workaround for a problem with

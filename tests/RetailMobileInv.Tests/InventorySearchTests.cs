@@ -186,7 +186,7 @@ namespace RetailMobileInv.Tests
 
             Type workaround = typeof(TreeViewWorkAround);
             workaround.GetField("handleMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tree, true);
-            MethodInfo handler = workaround.GetMethod("WM_LButtonDown_Handler", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo handler = workaround.GetMethod("WM_LButtonUp_Handler", BindingFlags.NonPublic | BindingFlags.Instance);
             chooser.BeginInvoke(new MethodInvoker(() => handler.Invoke(tree, new object[] { tree.Handle, 0x0202u, 0u, lParam, false })));
 
             ItemDetailForm detail = Ui.WaitFor<ItemDetailForm>();
