@@ -81,7 +81,7 @@ namespace RetailMobileInv
             RproItem = new RproItem();
         }
 
-        private void ItemDetailFormForm_Activated(object sender, EventArgs e)
+        private void ItemDetailForm_Activated(object sender, EventArgs e)
         {
             if (!this.isActivated)
             {
@@ -91,7 +91,7 @@ namespace RetailMobileInv
             InputPanelManager.Instance.Register(this.InputPanelSpacer);
         }
 
-        private void ItemDetailFormForm_Deactivate(object sender, EventArgs e)
+        private void ItemDetailForm_Deactivate(object sender, EventArgs e)
         {
             if (this.isActivated)
             {
@@ -101,13 +101,13 @@ namespace RetailMobileInv
             InputPanel.Enabled = this.inputPanelStatus;
         }
 
-        private void ItemDetailFormForm_Load(object sender, EventArgs e)
+        private void ItemDetailForm_Load(object sender, EventArgs e)
         {
             FullScreen.PrepareFullScreen(this);
             Localizer.Instance.ApplyFormResources(this);
         }
 
-        private void ItemDetailFormForm_KeyDown(object sender, KeyEventArgs e)
+        private void ItemDetailForm_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.KeyCode)
             {
@@ -147,9 +147,8 @@ namespace RetailMobileInv
                 StoreQtyFindResponse response = request.Process(GlobalConfig.Instance.RetailMobileWebServiceUri);
                 using (StoreQtyForm form = new StoreQtyForm())
                 {
-                    var qtys = response.StoreQtys;
                     form.ItemRecord = item;
-                    form.StoreQtys = qtys;
+                    form.StoreQtys = response.StoreQtys;
                     form.DescLabelText = item.Desc1;
                     form.ShowDialog();
                 }
@@ -225,15 +224,15 @@ namespace RetailMobileInv
 
         public void PrintLabel()
         {
-            var DummyScanRecord = new ScanRecord(null);
-            var ItemeRecord = new ScanItemRecord(DummyScanRecord);
+            var scanRecord = new ScanRecord(null);
+            var scanItemRecord = new ScanItemRecord(scanRecord);
             RproItem item = (RproItem)this.itemBindingSource.DataSource;
 
-            ItemeRecord.InventoryItemRecord = item;
-            ItemeRecord.TotalQty = 1;
+            scanItemRecord.InventoryItemRecord = item;
+            scanItemRecord.TotalQty = 1;
 
             Printer printer = Printer.Instance;
-            printer.Print(ItemeRecord, (System.Collections.ArrayList)null);
+            printer.Print(scanItemRecord, null);
         }
 
         private void OKMenu_Click(object sender, EventArgs e)
@@ -682,10 +681,10 @@ namespace RetailMobileInv
             this.Menu = this.mainMenu1;
             this.Name = "ItemDetailForm";
             this.Text = "Item Details";
-            this.Deactivate += new System.EventHandler(this.ItemDetailFormForm_Deactivate);
-            this.Load += new System.EventHandler(this.ItemDetailFormForm_Load);
-            this.Activated += new System.EventHandler(this.ItemDetailFormForm_Activated);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ItemDetailFormForm_KeyDown);
+            this.Deactivate += new System.EventHandler(this.ItemDetailForm_Deactivate);
+            this.Load += new System.EventHandler(this.ItemDetailForm_Load);
+            this.Activated += new System.EventHandler(this.ItemDetailForm_Activated);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ItemDetailForm_KeyDown);
             this.ContentPanel.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
             this.panel6.ResumeLayout(false);
